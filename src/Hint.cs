@@ -85,7 +85,7 @@ public class Hint
 
 		ImageUtils.ChangeSprite(GO["hint_text"], "hint_" + HintList.hintNumber);
 
-		// Throws KeyNotFoundException if no entry exists for this hint number. Only one of the two
+		// A hint number with no entry reads as false, not unlocked. Only one of the two
 		// extended-hint buttons is moved in.
 		if (Globals.coins["coinUse_HintMore" + HintList.hintNumber] == false)
 		{
