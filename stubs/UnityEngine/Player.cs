@@ -16,44 +16,57 @@ namespace UnityEngine
 	{
 		const float FrameTime = 1f / 30f;
 
+		static GameObject camera;
+
 		public static void Main()
+		{
+			Load();
+			string command;
+			while (!Application.quitting && (command = Console.ReadLine()) != null)
+			{
+				Command(command);
+			}
+		}
+
+		/// <summary>Builds the scene, starts the game and shows its first frame.</summary>
+		internal static void Load()
 		{
 			foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "objects.txt")))
 			{
 				if (line.Trim() != string.Empty) Build(line.Trim());
 			}
 
-			GameObject camera = GameObject.Find("Camera");
+			camera = GameObject.Find("Camera");
 			camera.AddComponent<MainScript>();
 			Run(camera, "Start");
-			Frame(camera);
+			Frame();
 			Print();
+		}
 
-			string command;
-			while (!Application.quitting && (command = Console.ReadLine()) != null)
+		/// <summary>Runs one player's command, the frames it takes, and shows the screen.</summary>
+		internal static void Command(string command)
+		{
+			Console.WriteLine("> " + command);
+			string[] words = command.Trim().Split(' ', 2);
+			int frames = 1;
+			if (words[0] == "tap" && words.Length == 2)
 			{
-				Console.WriteLine("> " + command);
-				string[] words = command.Trim().Split(' ', 2);
-				int frames = 1;
-				if (words[0] == "tap" && words.Length == 2)
-				{
-					Tap(words[1]);
-				}
-				else if (words[0] == "back")
-				{
-					Input.keysDown.Add(KeyCode.Escape);
-				}
-				else if (!(words[0] == "wait" && words.Length == 2 && int.TryParse(words[1], out frames)))
-				{
-					Console.WriteLine("unknown command: " + command);
-					continue;
-				}
-				for (int i = 0; i < frames && !Application.quitting; i++)
-				{
-					Frame(camera);
-				}
-				Print();
+				Tap(words[1]);
 			}
+			else if (words[0] == "back")
+			{
+				Input.keysDown.Add(KeyCode.Escape);
+			}
+			else if (!(words[0] == "wait" && words.Length == 2 && int.TryParse(words[1], out frames)))
+			{
+				Console.WriteLine("unknown command: " + command);
+				frames = 0;
+			}
+			for (int i = 0; i < frames && !Application.quitting; i++)
+			{
+				Frame();
+			}
+			Print();
 		}
 
 		static void Build(string path)
@@ -73,7 +86,7 @@ namespace UnityEngine
 			}
 		}
 
-		static void Frame(GameObject camera)
+		static void Frame()
 		{
 			Time.deltaTime = FrameTime;
 			Run(camera, "Update");
