@@ -44,6 +44,10 @@ public class MainScript : MonoBehaviour {
         Control.scripts["Game"] = new GameScript ("Layout_Game");
         Control.layouts["Clear"] = GameObject.Find("Layout_Clear");
         Control.scripts["Clear"] = new ClearScript ("Layout_Clear");
+        Control.layouts["ClearBad"] = GameObject.Find("Layout_ClearBad");
+        Control.scripts["ClearBad"] = new ClearBadScript ("Layout_ClearBad");
+        Control.layouts["ClearHappy"] = GameObject.Find("Layout_ClearHappy");
+        Control.scripts["ClearHappy"] = new ClearHappyScript ("Layout_ClearHappy");
 
         // Each sub-layout must be found while still active, so this comes after SetChildrenActive
         // on the camera.
