@@ -1,0 +1,104 @@
+namespace Game.Tests;
+
+public class TitleTests
+{
+    [Fact]
+    public void StartOnAGameUnderWayAsksFirstAndOkResetsAllButTheCoins()
+    {
+        using var game = new GameProcess();
+        game.Tap("title_button_start");
+        game.Advance(8);
+        game.Tap("room1_hint_coin");
+        game.Advance(1);
+        game.Tap("room1_lever1");
+        game.Tap("room1detail1_ball_yellow");
+        game.Advance(2);
+        Assert.Contains("ItemImage1 [item_1]", game.Screen);
+        game.Send("back");
+
+        game.Tap("title_button_start");
+        Assert.Equal(new[] { "Layout_Title", "Layout_Title_Dialog" }, game.Layouts);
+        game.Tap("dialog_cancel");
+        Assert.Equal(new[] { "Layout_Title" }, game.Layouts);
+
+        game.Tap("title_button_start");
+        game.Tap("dialog_ok");
+        Assert.Equal(new[] { "Layout_Game", "Layout_Room1" }, game.Layouts);
+        Assert.DoesNotContain("ItemImage1", game.Screen);
+        Assert.Contains("room1_lever1", game.Screen);
+        Assert.DoesNotContain("room1_hint_coin", game.Screen);
+        game.Advance(1);
+        Assert.Contains("ここのお城はいつもガッポリ♪", game.Screen);
+    }
+
+    [Fact]
+    public void ContinueAfterARestartPicksUpTheSave()
+    {
+        string save;
+        using (var first = new GameProcess())
+        {
+            first.Tap("title_button_start");
+            first.Advance(8);
+            first.Tap("room1_lever1");
+            first.Tap("room1detail1_ball_yellow");
+            first.Advance(2);
+            save = first.SaveDir;
+            first.Quit();
+        }
+
+        using var game = new GameProcess(save);
+        game.Tap("title_button_continue");
+        Assert.Equal(new[] { "Layout_Game", "Layout_Room1" }, game.Layouts);
+        Assert.Contains("ItemImage1 [item_1]", game.Screen);
+        Assert.Contains("room1_lever2", game.Screen);
+        Assert.DoesNotContain("BigCharacter", game.Screen);
+    }
+
+    [Fact]
+    public void LinksOpenTheirPages()
+    {
+        using var game = new GameProcess();
+        Assert.Contains("url: http://games.example/category.html?category=escape\n", game.Tap("title_button_other_game"));
+        Assert.Contains("url: http://games.example/character.html\n", game.Tap("title_button_prof"));
+    }
+
+    [Fact]
+    public void TheSoundSwitchIsSavedAndSilencesTheGame()
+    {
+        string save;
+        using (var first = new GameProcess())
+        {
+            Assert.Contains("SoundSwitch [sound_off]", first.Tap("SoundSwitch"));
+            first.Tap("title_button_start");
+            Assert.DoesNotContain("sound:", first.Tap("EventModeTapArea"));
+            save = first.SaveDir;
+            first.Quit();
+        }
+
+        using var game = new GameProcess(save);
+        Assert.Contains("SoundSwitch [sound_off]", game.Screen);
+        Assert.Contains("SoundSwitch [sound_on]", game.Tap("SoundSwitch"));
+        game.Tap("title_button_continue");
+        Assert.Contains("sound: Sound/Voice/s_1", game.Tap("EventModeTapArea"));
+    }
+
+    [Fact]
+    public void TheBackKeyQuitsThroughTheFinishAd()
+    {
+        using var game = new GameProcess();
+        Assert.Contains("ad finish-time confirmation: quit", game.Send("back"));
+        Assert.True(game.Exited);
+    }
+
+    [Fact]
+    public void AnUnreachableServerShowsTheConnectionPopup()
+    {
+        using var game = new GameProcess(serverUnreachable: true);
+        game.Tap("title_button_start");
+        Assert.Equal(new[] { "Layout_Title", "Layout_TitlePop" }, game.Layouts);
+        game.Tap("background");
+        Assert.Equal(new[] { "Layout_Title" }, game.Layouts);
+        game.Tap("title_button_continue");
+        Assert.Equal(new[] { "Layout_Title", "Layout_TitlePop" }, game.Layouts);
+    }
+}
