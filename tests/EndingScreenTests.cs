@@ -12,7 +12,8 @@ public class EndingScreenTests
     [Fact]
     public void ScriptCommandOpensEachRegisteredEndingScreen()
     {
-        Environment.SetEnvironmentVariable("GAME_SAVE_DIR", Directory.CreateTempSubdirectory("game-save").FullName);
+        string save = Directory.CreateTempSubdirectory("game-save").FullName;
+        Environment.SetEnvironmentVariable("GAME_SAVE_DIR", save);
         TextWriter console = Console.Out;
         var output = new StringWriter();
         Console.SetOut(output);
@@ -46,6 +47,7 @@ public class EndingScreenTests
         finally
         {
             Console.SetOut(console);
+            Directory.Delete(save, true);
         }
     }
 }

@@ -11,14 +11,24 @@ public sealed class GameProcess : IDisposable
 {
     readonly Process process;
     readonly StringBuilder errors = new StringBuilder();
+    readonly bool ownsSave;
 
     public string SaveDir { get; }
+
+    string ServerDownFile => Path.Combine(SaveDir, "server-down");
+
+    /// <summary>Takes the point server down, or brings it back, while the game runs.</summary>
+    public bool ServerDown
+    {
+        set { if (value) File.WriteAllText(ServerDownFile, ""); else File.Delete(ServerDownFile); }
+    }
 
     /// <summary>What the last command printed: its events, then the screen.</summary>
     public string Last { get; private set; }
 
-    public GameProcess(string saveDir = null, bool serverUnreachable = false)
+    public GameProcess(string saveDir = null)
     {
+        ownsSave = saveDir == null;
         SaveDir = saveDir ?? Directory.CreateTempSubdirectory("game-save").FullName;
         var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Game.dll"))
         {
@@ -28,7 +38,7 @@ public sealed class GameProcess : IDisposable
             StandardOutputEncoding = Encoding.UTF8,
         };
         start.Environment["GAME_SAVE_DIR"] = SaveDir;
-        start.Environment["POINT_SERVER_UNREACHABLE"] = serverUnreachable ? "1" : "0";
+        start.Environment["POINT_SERVER_DOWN"] = ServerDownFile;
         process = Process.Start(start);
         process.ErrorDataReceived += (_, e) => { lock (errors) errors.AppendLine(e.Data); };
         process.BeginErrorReadLine();
@@ -96,5 +106,6 @@ public sealed class GameProcess : IDisposable
     {
         if (!process.HasExited) process.Kill();
         process.Dispose();
+        if (ownsSave) Directory.Delete(SaveDir, true);
     }
 }

@@ -34,19 +34,15 @@ public class TitleTests
     [Fact]
     public void ContinueAfterARestartPicksUpTheSave()
     {
-        string save;
-        using (var first = new GameProcess())
-        {
-            first.Tap("title_button_start");
-            first.Advance(8);
-            first.Tap("room1_lever1");
-            first.Tap("room1detail1_ball_yellow");
-            first.Advance(2);
-            save = first.SaveDir;
-            first.Quit();
-        }
+        using var first = new GameProcess();
+        first.Tap("title_button_start");
+        first.Advance(8);
+        first.Tap("room1_lever1");
+        first.Tap("room1detail1_ball_yellow");
+        first.Advance(2);
+        first.Quit();
 
-        using var game = new GameProcess(save);
+        using var game = new GameProcess(first.SaveDir);
         game.Tap("title_button_continue");
         Assert.Equal(new[] { "Layout_Game", "Layout_Room1" }, game.Layouts);
         Assert.Contains("ItemImage1 [item_1]", game.Screen);
@@ -65,17 +61,13 @@ public class TitleTests
     [Fact]
     public void TheSoundSwitchIsSavedAndSilencesTheGame()
     {
-        string save;
-        using (var first = new GameProcess())
-        {
-            Assert.Contains("SoundSwitch [sound_off]", first.Tap("SoundSwitch"));
-            first.Tap("title_button_start");
-            Assert.DoesNotContain("sound:", first.Tap("EventModeTapArea"));
-            save = first.SaveDir;
-            first.Quit();
-        }
+        using var first = new GameProcess();
+        Assert.Contains("SoundSwitch [sound_off]", first.Tap("SoundSwitch"));
+        first.Tap("title_button_start");
+        Assert.DoesNotContain("sound:", first.Tap("EventModeTapArea"));
+        first.Quit();
 
-        using var game = new GameProcess(save);
+        using var game = new GameProcess(first.SaveDir);
         Assert.Contains("SoundSwitch [sound_off]", game.Screen);
         Assert.Contains("SoundSwitch [sound_on]", game.Tap("SoundSwitch"));
         game.Tap("title_button_continue");
@@ -93,7 +85,8 @@ public class TitleTests
     [Fact]
     public void AnUnreachableServerShowsTheConnectionPopup()
     {
-        using var game = new GameProcess(serverUnreachable: true);
+        using var game = new GameProcess();
+        game.ServerDown = true;
         game.Tap("title_button_start");
         Assert.Equal(new[] { "Layout_Title", "Layout_TitlePop" }, game.Layouts);
         game.Tap("background");

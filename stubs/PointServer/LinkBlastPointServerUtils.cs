@@ -1,8 +1,9 @@
 // Stand-in for the client of the game's point server, where hint coins are kept as points. The
 // server is not reachable here, so this keeps each user's balance in the process, starting at 0.
-// POINT_SERVER_UNREACHABLE=1 makes every call fail as an unreachable server would.
+// While the file that POINT_SERVER_DOWN names exists, every call fails as an unreachable server's would.
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 public class LinkBlastPointServerUtils
 {
@@ -22,7 +23,7 @@ public class LinkBlastPointServerUtils
 		return instance;
 	}
 
-	static bool Unreachable => Environment.GetEnvironmentVariable("POINT_SERVER_UNREACHABLE") == "1";
+	static bool Unreachable => File.Exists(Environment.GetEnvironmentVariable("POINT_SERVER_DOWN") ?? string.Empty);
 
 	/// <summary>The user's balance, or -1 when the server can't be reached.</summary>
 	public int GetPointByServer(string uuid)
