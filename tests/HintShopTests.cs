@@ -1,3 +1,4 @@
+using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 
 namespace Game.Tests;
@@ -5,6 +6,11 @@ namespace Game.Tests;
 /// <summary>The hint shop: hint coins, the hint list, hints and extra hints, paid through the point server.</summary>
 public class HintShopTests
 {
+    const string Dragon = "url: https://play.google.com/store/apps/details?id=com.MIVATRA.dragonClicker&referrer=utm_source%3DDragonCastle_banner%26utm_medium%3DDragonCastle_banner%26utm_content%3DDragonCastle_banner\n";
+    const string GameAds = "ads shown: IMobileIconAd_bottom, IMobileIconAd_top\nad IMobileIconAd_bottom at 0,-365\n";
+    const string LowAd = "ads shown: IMobileIconAd_bottom\nad IMobileIconAd_bottom at 0,-365\n";
+    const string PopupAd = "ads shown: IMobileIconAd_bottom\nad IMobileIconAd_bottom at 0,-220\n";
+
     /// <summary>A new game, started and past the intro, in room 1.</summary>
     static GameProcess Start()
     {
@@ -24,6 +30,42 @@ public class HintShopTests
 
     /// <summary>The two nowPoint digits showing a balance.</summary>
     static string Points(int n) => $"  nowPoint\n    number_1 [{n / 10}]\n    number_2 [{n % 10}]\n";
+
+    /// <summary>The ads the last command left: its last "ads shown" line and the moves after it.</summary>
+    static string Ads(GameProcess game)
+    {
+        int at = game.Last.LastIndexOf("ads shown: ");
+        return at < 0 ? "" : string.Concat(Regex.Matches(game.Last[at..], @"^(ads shown: .*|ad \S+ at .*)\n", RegexOptions.Multiline).Select(m => m.Value));
+    }
+
+    static string RouteFile([CallerFilePath] string here = null) => Path.Combine(Path.GetDirectoryName(here), "coin-route.txt");
+
+    /// <summary>
+    /// Plays walkthrough.md's route (coin-route.txt, in its form) on from where it stopped, up to and
+    /// through the line after the nth hint coin it picks up.
+    /// </summary>
+    sealed class Route(GameProcess game)
+    {
+        static readonly string[] Lines = File.ReadAllLines(RouteFile()).Where(l => !l.StartsWith('#')).ToArray();
+        int next, coins;
+
+        public void PlayTo(int coin)
+        {
+            while (coins < coin) Step();
+            Step();
+        }
+
+        void Step()
+        {
+            var words = Lines[next++].Split(' ');
+            if (words[0] == "tap") game.Tap("Layout_" + words[1].Replace("Detail", "_Detail") + "/" + words[2]);
+            else if (words[0] == "select") game.Select(int.Parse(words[1]));
+            else if (words[0] == "advance") game.Advance(int.Parse(words[1]));
+            else game.Tap(words[0] == "back" ? "BackToRoomArrow" : words[0] == "left" ? "RoomChangeArrowLeft" : "RoomChangeArrowRight");
+            Assert.DoesNotContain("nothing is there", game.Last);
+            if (words[^1].EndsWith("_hint_coin")) coins++;
+        }
+    }
 
     /// <summary>The four buttons of a list page, each with its cover.</summary>
     static string Slots(int page) => string.Concat(Enumerable.Range(page * 4 - 3, 4).Select(n =>
@@ -120,5 +162,137 @@ public class HintShopTests
         again.Tap("hint_list_button1");
         Assert.Contains("  hint_text [hint_1]\n", Part(again, "Layout_Hint"));
         Assert.DoesNotContain("exception", again.Quit());
+    }
+
+    // Job 4: two points are not enough for an extra hint, three are.
+    [Fact]
+    public void AnExtraHintCostsThreePointsAndThenOpensFromItsHint()
+    {
+        using var game = new GameProcess();
+        game.Tap("title_button_start");
+        var route = new Route(game);
+        route.PlayTo(3);
+        game.Tap("game_helpIcon");
+        game.Tap("hint_list_button1");
+        game.Tap("hintCoinUse/hint_popup_yes");
+        game.Tap("hint_list_button1");
+        Assert.EndsWith(Points(2), Part(game, "Layout_Hint"));
+        game.Tap("hint_more_hint_before");
+        Assert.StartsWith("Layout_HintPop\n  hintMoreCoinGet\n", Part(game, "Layout_HintPop"));
+        game.Tap("hintMoreCoinGet/hint_popup_yes");
+        Assert.Contains(OfferWall(game), game.Last);
+        game.Tap("hintMoreCoinGet/hint_popup_no");
+        Assert.Equal(new[] { "Layout_Game", "Layout_Room4", "Layout_Hint" }, game.Layouts);
+        game.Tap("Layout_Hint/hint_back_arrow");
+        Assert.Equal(new[] { "Layout_Game", "Layout_Room4" }, game.Layouts);
+
+        route.PlayTo(4);
+        game.Tap("game_helpIcon");
+        game.Tap("hint_list_button1");
+        Assert.EndsWith(Points(3), Part(game, "Layout_Hint"));
+        game.Tap("hint_more_hint_before");
+        game.Tap("hintMoreCoinUse/hint_popup_no");
+        Assert.DoesNotContain("Layout_HintPop", game.Screen);
+        game.Tap("hint_more_hint_before");
+        Assert.StartsWith("Layout_HintPop\n  hintMoreCoinUse\n", Part(game, "Layout_HintPop"));
+        game.Tap("hintMoreCoinUse/hint_popup_yes");
+        Assert.Equal("Layout_Hint\n  hint_back_arrow\n  hint_back_list\n  hint_text [hint_1]\n  hint_more_hint_after\n  banner [banner1]\n" + Points(0), Part(game, "Layout_Hint"));
+        Assert.DoesNotContain("Layout_HintPop", game.Screen);
+        game.Tap("hint_more_hint_after");
+        Assert.Equal("Layout_HintMore\n  hint_back_arrow\n  hint_back_stage\n  hint_back_hint\n  more_hint_text [more_hint_1]\n  banner [banner1]\n" + Points(0), Part(game, "Layout_HintMore"));
+        Assert.DoesNotContain("Layout_Hint\n", game.Screen);
+        game.Tap("hint_back_hint");
+        Assert.Equal(new[] { "Layout_Game", "Layout_Room2", "Layout_Room2_Detail3", "Layout_Hint" }, game.Layouts);
+        game.Tap("hint_back_list");
+        Assert.Equal(new[] { "Layout_Game", "Layout_Room2", "Layout_Room2_Detail3", "Layout_HintList" }, game.Layouts);
+        game.Tap("hint_list_button1");
+        game.Tap("hint_more_hint_after");
+        game.Tap("hint_back_stage");
+        Assert.Equal(new[] { "Layout_Game", "Layout_Room2", "Layout_Room2_Detail3" }, game.Layouts);
+        game.Tap("game_helpIcon");
+        game.Tap("hint_list_button1");
+        game.Tap("hint_more_hint_after");
+        game.Tap("Layout_HintMore/hint_back_arrow");
+        Assert.Equal(new[] { "Layout_Game", "Layout_Room2", "Layout_Room2_Detail3" }, game.Layouts);
+        game.Quit();
+
+        using var again = new GameProcess(game.SaveDir);
+        again.Tap("title_button_continue");
+        again.Tap("game_helpIcon");
+        again.Tap("hint_list_button1");
+        Assert.Contains("  hint_more_hint_after\n", Part(again, "Layout_Hint"));
+        Assert.DoesNotContain("exception", again.Quit());
+    }
+
+    // Job 5: nine coins leave one to find; the tenth completes the set and unlocks the list.
+    [Fact]
+    public void TheCoinCheckCountsWhatRemainsAndAllTenUnlockEveryHint()
+    {
+        using var game = new GameProcess();
+        game.Tap("title_button_start");
+        var route = new Route(game);
+        route.PlayTo(9);
+        game.Tap("game_helpIcon");
+        game.Tap("hint_coin_conf");
+        Assert.EndsWith("    restCoin\n      number1 [0]\n      number2 [1]\n", Part(game, "Layout_HintPop"));
+        game.Tap("hintCoinRest/hint_popup_batsu");
+        Assert.DoesNotContain("Layout_HintPop", game.Screen);
+        Assert.Contains(Slots(1), game.Screen);
+        game.Tap("Layout_HintList/hint_back_arrow");
+
+        route.PlayTo(10);
+        game.Tap("game_helpIcon");
+        Assert.DoesNotContain("hint_list_before", game.Screen);
+        Assert.EndsWith(Points(10), Part(game, "Layout_HintList"));
+        game.Tap("hint_coin_conf");
+        Assert.Equal("Layout_HintPop\n  hintCoinComp\n    hint_popup_batsu\n", Part(game, "Layout_HintPop"));
+        game.Tap("hintCoinComp/hint_popup_batsu");
+        Assert.DoesNotContain("Layout_HintPop", game.Screen);
+        for (int i = 2; i <= 6; i++) game.Tap("hint_page_move_arrow_right");
+        Assert.DoesNotContain("hint_list_before", game.Screen);
+        game.Tap("hint_list_button1");
+        Assert.Contains("  hint_text [hint_21]\n  hint_more_hint_after\n", Part(game, "Layout_Hint"));
+        game.Tap("hint_more_hint_after");
+        Assert.Contains("  more_hint_text [more_hint_21]\n", Part(game, "Layout_HintMore"));
+        Assert.EndsWith(Points(10), Part(game, "Layout_HintMore"));
+        Assert.DoesNotContain("exception", game.Quit());
+    }
+
+    // Job 6
+    [Fact]
+    public void EachHintScreenPlacesItsAdsAndTheBannersOpenTheirUrls()
+    {
+        using var game = new GameProcess();
+        game.Tap("title_button_start");
+        new Route(game).PlayTo(4);
+        game.Tap("game_helpIcon");
+        Assert.Equal("ads shown: none\n", Ads(game));
+        game.Tap("Layout_HintList/banner");
+        Assert.Contains(Dragon, game.Last);
+        game.Tap("hint_list_banner");
+        Assert.Contains("url: http://portal.example/category.html?category=escape\n", game.Last);
+        game.Tap("hint_list_button1");
+        Assert.Equal(PopupAd, Ads(game));
+        game.Tap("hintCoinUse/hint_popup_no");
+        Assert.Equal("ads shown: none\n", Ads(game));
+        game.Tap("hint_list_button1");
+        game.Tap("hintCoinUse/hint_popup_yes");
+        game.Tap("hint_list_button1");
+        Assert.Equal(LowAd, Ads(game));
+        game.Tap("Layout_Hint/banner");
+        Assert.Contains(Dragon, game.Last);
+        game.Tap("hint_more_hint_before");
+        Assert.Equal(PopupAd, Ads(game));
+        game.Tap("hintMoreCoinUse/hint_popup_no");
+        Assert.Equal(LowAd, Ads(game));
+        game.Tap("hint_more_hint_before");
+        game.Tap("hintMoreCoinUse/hint_popup_yes");
+        game.Tap("hint_more_hint_after");
+        Assert.Equal(LowAd, Ads(game));
+        game.Tap("Layout_HintMore/banner");
+        Assert.Contains(Dragon, game.Last);
+        game.Tap("Layout_HintMore/hint_back_arrow");
+        Assert.Equal(GameAds, Ads(game));
+        Assert.DoesNotContain("exception", game.Quit());
     }
 }
