@@ -295,4 +295,34 @@ public class HintShopTests
         Assert.Equal(GameAds, Ads(game));
         Assert.DoesNotContain("exception", game.Quit());
     }
+
+    // Jobs 1 and 3 when the server can't be reached: the connection popup shows and nothing changes.
+    [Fact]
+    public void AnUnreachableServerShowsTheConnectionPopupAndChangesNothing()
+    {
+        using var game = Start();
+        game.ServerDown = true;
+        game.Tap("Layout_Room1/room1_hint_coin");
+        Assert.Equal(new[] { "Layout_Game", "Layout_Room1", "Layout_TitlePop" }, game.Layouts);
+        Assert.Contains("  room1_hint_coin\n", game.Screen);
+        game.Tap("background");
+        game.Tap("game_helpIcon");
+        Assert.Equal(new[] { "Layout_Game", "Layout_Room1", "Layout_TitlePop" }, game.Layouts);
+        game.Tap("background");
+
+        game.ServerDown = false;
+        game.Tap("Layout_Room1/room1_hint_coin");
+        game.Advance(1);
+        game.Tap("game_helpIcon");
+        game.Tap("hint_list_button1");
+        game.ServerDown = true;
+        game.Tap("hintCoinUse/hint_popup_yes");
+        Assert.Equal(new[] { "Layout_Game", "Layout_Room1", "Layout_HintList", "Layout_TitlePop" }, game.Layouts);
+        Assert.Contains("  hint_list_before1 [hint_list_before1]\n", game.Screen);
+        game.Tap("background");
+        game.ServerDown = false;
+        game.Tap("hint_list_button1");
+        Assert.StartsWith("Layout_HintPop\n  hintCoinUse\n", Part(game, "Layout_HintPop"));
+        Assert.DoesNotContain("exception", game.Quit());
+    }
 }
