@@ -149,7 +149,7 @@ public class GameScript : SceneryBase, ISceneryBase
 		
 		// おまけバナーのarea
 		ClickEvent.SetOnClickEvent(GO["banner"],
-		                           () => Application.OpenURL("https://play.google.com/store/apps/details?id=com.MIVATRA.dragonClicker&referrer=utm_source%3DgameTargetPackage_AnalyticsTag%26utm_medium%3DgameTargetPackage_AnalyticsTag%26utm_content%3DgameTargetPackage_AnalyticsTag"),
+		                           () => Application.OpenURL("https://play.google.com/store/apps/details?id=com.MIVATRA.dragonClicker&referrer=utm_source%3D" + gameTargetPackage_AnalyticsTag + "%26utm_medium%3D" + gameTargetPackage_AnalyticsTag + "%26utm_content%3D" + gameTargetPackage_AnalyticsTag),
 		                           UIButtonMessage.Trigger.OnClick);
 	}
 	
