@@ -616,6 +616,12 @@ public class GameScript : SceneryBase, ISceneryBase
 			case "itemgetwindow":
 				ScriptEvent.itemgetwindow(lines);
 				break;
+			case "objectmovein":
+				ScriptEvent.objectmovein(lines);
+				break;
+			case "objectmoveout":
+				ScriptEvent.objectmoveout(lines);
+				break;
 			case "changeimagesbyflag()":
 				ScriptEvent.CallChangeImagesByFlag();
 				break;
