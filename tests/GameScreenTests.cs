@@ -1,3 +1,5 @@
+using System.Text.RegularExpressions;
+
 namespace Game.Tests;
 
 public class GameScreenTests
@@ -166,5 +168,85 @@ public class GameScreenTests
             + "utm_source%3DDragonCastle_banner%26utm_medium%3DDragonCastle_banner%26utm_content%3DDragonCastle_banner\n", game.Last);
         game.Send("back");
         Assert.Equal(new[] { "Layout_Title" }, game.Layouts);
+    }
+
+    [Fact]
+    public void AnItemOnTheWrongObjectIsRefusedAndKept()
+    {
+        using var game = NewGame();
+        game.Tap("RoomChangeArrowLeft");
+        Tap(game, "Room4", "room4_club");
+        game.Advance(1);
+        game.Select(2);
+        Tap(game, "Room4", "room4_skull14"); // a line of its own for the club
+        Assert.Contains("MiniTextArea \"棍棒じゃ倒せないよ\"", game.Screen);
+        game.Advance(1);
+        Assert.Contains("  room4_skull14\n", game.Screen);
+        Tap(game, "Room4", "room4_stand_top1");
+        Tap(game, "Room4Detail3", "room4detail3_ball2_hole"); // the line for any other item
+        Assert.Contains("MiniTextArea \"この穴何かしら？\"", game.Screen);
+        Assert.Contains("  room4detail3_ball2_hole\n", game.Screen);
+        Assert.Contains("  ItemArea1 [game_item_base_selected]\n", game.Screen);
+        Assert.Contains("  ItemImage1 [item_2]\n", game.Screen);
+    }
+
+    [Fact]
+    public void WrongPuzzleAnswersAreRefusedAndAFullBagRefusesAPickup()
+    {
+        using var game = new GameProcess();
+        game.Tap("title_button_start");
+
+        // Room 2's dial: a digit wraps from 9 to 0, and leaving the close-up sets it back.
+        Route.Play(game, "detour.txt", "room 2 dial");
+        for (int i = 0; i < 11; i++) Tap(game, "Room2Detail4", "panel1");
+        Assert.Contains("  number1 [room2detail4_number1]\n", game.Screen);
+        Assert.DoesNotContain("answer_after", game.Screen);
+        game.Tap("BackToRoomArrow");
+        Tap(game, "Room2", "room2_panel_quest");
+        Assert.Contains("  number1 [room2detail4_number0]\n", game.Screen);
+
+        // Room 3's tiles: OK on a wrong answer turns every tile back to 1.
+        Route.Play(game, "detour.txt", "room 3 tiles");
+        Tap(game, "Room3Detail4", "panel1");
+        Tap(game, "Room3Detail4", "panel2");
+        Tap(game, "Room3Detail4", "room3detail4_button_ok");
+        Assert.Contains("  panel1 [room3detail4_panel11]\n  panel2 [room3detail4_panel21]\n", game.Screen);
+        Assert.DoesNotContain("answer_after", game.Screen);
+
+        // Room 1's buttons: no count before the crystal is in; a wrong press starts the order over.
+        Route.Play(game, "detour.txt", "room 1 buttons");
+        Tap(game, "Room1Detail2", "button3");
+        Assert.Contains("MiniTextArea \"紫水晶みたいね\"", game.Screen);
+        game.Advance(1);
+        game.Select(14);
+        Tap(game, "Room1Detail2", "room1detail2_button4_hole");
+        game.Advance(2);
+        foreach (int button in new[] { 3, 4, 1, 2, 1 }) Tap(game, "Room1Detail2", "button" + button);
+        Assert.DoesNotContain("answer_after", game.Screen);
+        Assert.DoesNotContain("EventModeTapArea", game.Screen);
+
+        // Room 6's pole: OK after two presses sets the rings back, and so does a sixth press.
+        Route.Play(game, "detour.txt", "room 6 pole");
+        Tap(game, "Room6Detail5", "room6detail5_pole");
+        Tap(game, "Room6Detail5", "room6detail5_pole");
+        Assert.Contains("  ring13\n", game.Screen);
+        Assert.DoesNotContain("ring11", game.Screen);
+        Tap(game, "Room6Detail5", "room6detail5_button_ok");
+        Assert.Contains("  ring11\n  ring12\n", game.Screen);
+        Assert.DoesNotContain("answer_after", game.Screen);
+        for (int i = 0; i < 5; i++) Tap(game, "Room6Detail5", "room6detail5_pole");
+        Assert.DoesNotContain("ring15", game.Screen);
+        Tap(game, "Room6Detail5", "room6detail5_pole");
+        Assert.Contains("  ring11\n  ring12\n  ring13\n  ring14\n  ring15\n", game.Screen);
+
+        // Five items in the bag: the red key is refused and stays where it is.
+        Route.Play(game, "detour.txt", "red key");
+        Assert.Equal(5, Regex.Matches(game.Screen, @"  ItemImage\d \[item_").Count);
+        Tap(game, "Room6Detail6", "room6detail6_key_red");
+        Assert.Contains("OnlyTextArea \"！アイテム欄がいっぱいです。今あるアイテムを使って下さい。\"", game.Screen);
+        game.Advance(1);
+        Assert.Contains("  room6detail6_key_red\n", game.Screen);
+        Assert.DoesNotContain("[item_19]", game.Screen);
+        Assert.DoesNotContain("exception", game.Quit());
     }
 }
