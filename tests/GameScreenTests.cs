@@ -86,6 +86,7 @@ public class GameScreenTests
             game.Send("wait 1");
             Assert.DoesNotContain("lip_close", game.Screen);
         }
+        Assert.DoesNotContain("exception", game.Quit());
     }
 
     [Fact]
@@ -108,6 +109,7 @@ public class GameScreenTests
         Assert.Equal(new[] { "Layout_Game", "Layout_Room1" }, game.Layouts);
         Assert.Contains("  RoomChangeArrowLeft\n  RoomChangeArrowRight\n", game.Screen);
         Assert.DoesNotContain("BackToRoomArrow", game.Screen);
+        Assert.DoesNotContain("exception", game.Quit());
     }
 
     [Fact]
@@ -168,6 +170,7 @@ public class GameScreenTests
             + "utm_source%3DDragonCastle_banner%26utm_medium%3DDragonCastle_banner%26utm_content%3DDragonCastle_banner\n", game.Last);
         game.Send("back");
         Assert.Equal(new[] { "Layout_Title" }, game.Layouts);
+        Assert.DoesNotContain("exception", game.Quit());
     }
 
     [Fact]
@@ -188,6 +191,7 @@ public class GameScreenTests
         Assert.Contains("  room4detail3_ball2_hole\n", game.Screen);
         Assert.Contains("  ItemArea1 [game_item_base_selected]\n", game.Screen);
         Assert.Contains("  ItemImage1 [item_2]\n", game.Screen);
+        Assert.DoesNotContain("exception", game.Quit());
     }
 
     [Fact]
