@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 
 namespace Game.Tests;
@@ -38,33 +37,10 @@ public class HintShopTests
         return at < 0 ? "" : string.Concat(Regex.Matches(game.Last[at..], @"^(ads shown: .*|ad \S+ at .*)\n", RegexOptions.Multiline).Select(m => m.Value));
     }
 
-    static string RouteFile([CallerFilePath] string here = null) => Path.Combine(Path.GetDirectoryName(here), "coin-route.txt");
-
-    /// <summary>
-    /// Plays walkthrough.md's route (coin-route.txt, in its form) on from where it stopped, up to and
-    /// through the line after the nth hint coin it picks up.
-    /// </summary>
-    sealed class Route(GameProcess game)
+    /// <summary>Plays on along walkthrough.md's route (tests/walkthrough.txt), through the sections named.</summary>
+    static void Play(GameProcess game, params string[] sections)
     {
-        static readonly string[] Lines = File.ReadAllLines(RouteFile()).Where(l => !l.StartsWith('#')).ToArray();
-        int next, coins;
-
-        public void PlayTo(int coin)
-        {
-            while (coins < coin) Step();
-            Step();
-        }
-
-        void Step()
-        {
-            var words = Lines[next++].Split(' ');
-            if (words[0] == "tap") game.Tap("Layout_" + words[1].Replace("Detail", "_Detail") + "/" + words[2]);
-            else if (words[0] == "select") game.Select(int.Parse(words[1]));
-            else if (words[0] == "advance") game.Advance(int.Parse(words[1]));
-            else game.Tap(words[0] == "back" ? "BackToRoomArrow" : words[0] == "left" ? "RoomChangeArrowLeft" : "RoomChangeArrowRight");
-            Assert.DoesNotContain("nothing is there", game.Last);
-            if (words[^1].EndsWith("_hint_coin")) coins++;
-        }
+        foreach (string section in sections) Route.Play(game, "walkthrough.txt", section);
     }
 
     /// <summary>The four buttons of a list page, each with its cover.</summary>
@@ -170,8 +146,7 @@ public class HintShopTests
     {
         using var game = new GameProcess();
         game.Tap("title_button_start");
-        var route = new Route(game);
-        route.PlayTo(3);
+        Play(game, "to coin 3");
         game.Tap("game_helpIcon");
         game.Tap("hint_list_button1");
         game.Tap("hintCoinUse/hint_popup_yes");
@@ -186,7 +161,7 @@ public class HintShopTests
         game.Tap("Layout_Hint/hint_back_arrow");
         Assert.Equal(new[] { "Layout_Game", "Layout_Room4" }, game.Layouts);
 
-        route.PlayTo(4);
+        Play(game, "to coin 4");
         game.Tap("game_helpIcon");
         game.Tap("hint_list_button1");
         Assert.EndsWith(Points(3), Part(game, "Layout_Hint"));
@@ -230,8 +205,7 @@ public class HintShopTests
     {
         using var game = new GameProcess();
         game.Tap("title_button_start");
-        var route = new Route(game);
-        route.PlayTo(9);
+        Play(game, "to coin 3", "to coin 4", "to stage 2", "to coin 9");
         game.Tap("game_helpIcon");
         game.Tap("hint_coin_conf");
         Assert.EndsWith("    restCoin\n      number1 [0]\n      number2 [1]\n", Part(game, "Layout_HintPop"));
@@ -240,7 +214,7 @@ public class HintShopTests
         Assert.Contains(Slots(1), game.Screen);
         game.Tap("Layout_HintList/hint_back_arrow");
 
-        route.PlayTo(10);
+        Play(game, "to coin 10");
         game.Tap("game_helpIcon");
         Assert.DoesNotContain("hint_list_before", game.Screen);
         Assert.EndsWith(Points(10), Part(game, "Layout_HintList"));
@@ -264,7 +238,7 @@ public class HintShopTests
     {
         using var game = new GameProcess();
         game.Tap("title_button_start");
-        new Route(game).PlayTo(4);
+        Play(game, "to coin 3", "to coin 4");
         game.Tap("game_helpIcon");
         Assert.Equal("ads shown: none\n", Ads(game));
         game.Tap("Layout_HintList/banner");
