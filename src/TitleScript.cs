@@ -43,6 +43,7 @@ public class TitleScript : SceneryBase, ISceneryBase
 										// Resetting data and loading stage-1 textures before the
 										// scene change means OnChangeScenery sees a fresh stage 1.
 										Globals.ResetAllData();
+										Globals.nowStage = 1;
 										GameScript.ChangeTexture();
 		                           		Control.changeScenery("Game");
 		                           });

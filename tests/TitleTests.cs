@@ -31,23 +31,46 @@ public class TitleTests
         Assert.Contains("ここのお城はいつもガッポリ♪", game.Screen);
     }
 
+    static void PlayStageOne(GameProcess game)
+    {
+        game.Tap("title_button_start");
+        foreach (string section in new[] { "to coin 3", "to coin 4", "to stage 2" }) Route.Play(game, "walkthrough.txt", section);
+    }
+
     [Fact]
     public void ContinueAfterARestartPicksUpTheSave()
     {
         using var first = new GameProcess();
-        first.Tap("title_button_start");
-        first.Advance(8);
-        first.Tap("room1_lever1");
-        first.Tap("room1detail1_ball_yellow");
-        first.Advance(2);
+        PlayStageOne(first);
+        first.Advance(11);
+        first.Tap("room5_shield");
+        first.Advance(1);
         first.Quit();
 
         using var game = new GameProcess(first.SaveDir);
         game.Tap("title_button_continue");
-        Assert.Equal(new[] { "Layout_Game", "Layout_Room1" }, game.Layouts);
-        Assert.Contains("ItemImage1 [item_1]", game.Screen);
-        Assert.Contains("room1_lever2", game.Screen);
+        Assert.Equal(new[] { "Layout_Game", "Layout_Room5" }, game.Layouts);
+        Assert.Contains("ItemImage1 [item_16]", game.Screen);
+        Assert.DoesNotContain("room5_shield", game.Screen);
         Assert.DoesNotContain("BigCharacter", game.Screen);
+    }
+
+    [Fact]
+    public void ANewGameAfterStageTwoInTheSameRunGetsStageOneTextures()
+    {
+        using var game = new GameProcess();
+        PlayStageOne(game);
+        game.Send("back");
+        game.Tap("title_button_start");
+        game.Tap("dialog_ok");
+        Assert.Equal(new[] { "Layout_Game", "Layout_Room1" }, game.Layouts);
+        string[] atlases = game.Quit().Split('\n').Where(line => line.StartsWith("atlas ")).ToArray();
+        Assert.Equal(new[]
+        {
+            "atlas texture_room_2: Image/Room/room_expansion_texture1",
+            "atlas texture_room_3: Image/Room/room_expansion_texture2",
+            "atlas texture_room_4: Image/Room/room_expansion_texture3",
+        }, atlases[^3..]);
     }
 
     [Fact]
