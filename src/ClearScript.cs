@@ -33,7 +33,7 @@ public class ClearScript : SceneryBase, ISceneryBase
 
 		// もっと遊ぶボタン
 		ClickEvent.SetOnClickEvent(this.Find("clear_button_more"),
-		                           () => Application.OpenURL("https://play.google.com/store/apps/details?id=com.MIVATRA.dragonClicker&referrer=utm_source%3DclearTargetPackage_AnalyticsTag%26utm_medium%3DclearTargetPackage_AnalyticsTag%26utm_content%3DclearTargetPackage_AnalyticsTag"),
+		                           () => Application.OpenURL("https://play.google.com/store/apps/details?id=com.MIVATRA.dragonClicker&referrer=utm_source%3D" + clearTargetPackage_AnalyticsTag + "%26utm_medium%3D" + clearTargetPackage_AnalyticsTag + "%26utm_content%3D" + clearTargetPackage_AnalyticsTag),
 		                           UIButtonMessage.Trigger.OnClick);
 
 		// 公式サイト情報を見るボタン

@@ -1,53 +1,87 @@
 using UnityEngine;
+using LSGlobals = com.dornetro.unityLibraries.LS.Globals;
 
 namespace Game.Tests;
 
 /// <summary>
-/// The two ending screens that only an event script opens, run in this process: the player loads
-/// the game as MainScript registers it, and the script command is handed to GameScript as a room's
-/// script would hand it.
+/// The game loaded in this process by the player, as MainScript registers it, so a test can hand an
+/// event-script command to GameScript as a room's script hands it. The game is loaded once for the
+/// class: each test opens its screen with a script command and leaves on the title.
 /// </summary>
-public class EndingScreenTests
+public sealed class LoadedGame : IDisposable
 {
+    readonly StringWriter output = new StringWriter();
+    readonly TextWriter console = Console.Out;
+    readonly string save = Directory.CreateTempSubdirectory("game-save").FullName;
+
+    public LoadedGame()
+    {
+        Environment.SetEnvironmentVariable("GAME_SAVE_DIR", save);
+        Console.SetOut(output);
+        Player.Load();
+    }
+
+    /// <summary>Runs a player's command and returns what it printed.</summary>
+    public string Command(string command)
+    {
+        output.GetStringBuilder().Clear();
+        Player.Command(command);
+        return output.ToString();
+    }
+
+    /// <summary>Runs an event-script line, then one frame, and returns what they printed.</summary>
+    public string Script(string line)
+    {
+        output.GetStringBuilder().Clear();
+        GameScript.ProcessEvent(line);
+        Player.Command("wait 1");
+        return output.ToString();
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        Directory.Delete(save, true);
+    }
+}
+
+public class EndingScreenTests(LoadedGame game) : IClassFixture<LoadedGame>
+{
+    const string Market = "url: market://details?id=";
+
+    [Fact]
+    public void TheEndingsGameclearOpensTheClearScreen()
+    {
+        string shown = game.Script("gameclear");
+        Assert.Contains("ads shown: DornetroAd\nad DornetroAd at 0,-336\n", shown);
+        Assert.Contains("analytics: director clear clear\n", shown);
+        Assert.EndsWith("\nLayout_Clear\n  clear_button_top\n  clear_button_review\n  clear_button_more\n  clear_button_next\n--\n", shown);
+        Assert.Contains(Market + LSGlobals.androidPackage + "\n", game.Command("tap clear_button_review"));
+        Assert.Contains("referrer=utm_source%3DDragonCastle_clear%26utm_medium%3DDragonCastle_clear%26utm_content%3DDragonCastle_clear\n",
+            game.Command("tap clear_button_more"));
+        Assert.Contains("url: http://games.example/category.html?category=escape\n", game.Command("tap clear_button_next"));
+        Assert.Contains("\nLayout_Title\n", game.Command("tap clear_button_top"));
+        game.Script("gameclear");
+        Assert.Contains("\nLayout_Title\n", game.Command("back"));
+    }
+
     [Fact]
     public void ScriptCommandOpensEachRegisteredEndingScreen()
     {
-        string save = Directory.CreateTempSubdirectory("game-save").FullName;
-        Environment.SetEnvironmentVariable("GAME_SAVE_DIR", save);
-        TextWriter console = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
-        try
+        foreach (var (screen, label) in new[] { ("ClearBad", "deadclear"), ("ClearHappy", "aliveclear") })
         {
-            Player.Load();
-            foreach (var (screen, label) in new[] { ("ClearBad", "deadclear"), ("ClearHappy", "aliveclear") })
-            {
-                output.GetStringBuilder().Clear();
-                GameScript.ProcessEvent("changescenery() " + screen);
-                Player.Command("wait 1");
-                Assert.Contains("analytics: director clear " + label + "\n", output.ToString());
-                Assert.Contains("\nLayout_" + screen + "\n  clear_button_top\n", output.ToString());
-                Assert.DoesNotContain("Layout_Title", output.ToString());
+            string shown = game.Script("changescenery() " + screen);
+            Assert.Contains("analytics: director clear " + label + "\n", shown);
+            Assert.EndsWith("\nLayout_" + screen + "\n  clear_button_top\n  clear_button_review\n  clear_button_more\n  clear_button_next\n  banner\n--\n", shown);
 
-                Player.Command("tap clear_button_review");
-                Player.Command("tap clear_button_more");
-                Player.Command("tap clear_button_next");
-                Player.Command("tap banner");
-                Assert.Contains("url: market://details?id=" + com.dornetro.unityLibraries.LS.Globals.androidPackage + "\n", output.ToString());
-                Assert.Contains("referrer=utm_source%3DDraculaEscVIP_" + label + "%26", output.ToString());
-                Assert.Contains("url: http://moe.example/category.html?category=escape\n", output.ToString());
-                Assert.Contains("referrer=utm_source%3DDraculaEscVIP_yoko%26", output.ToString());
+            Assert.Contains(Market + LSGlobals.androidPackage + "\n", game.Command("tap clear_button_review"));
+            Assert.Contains("referrer=utm_source%3DDraculaEscVIP_" + label + "%26", game.Command("tap clear_button_more"));
+            Assert.Contains("url: http://moe.example/category.html?category=escape\n", game.Command("tap clear_button_next"));
+            Assert.Contains("referrer=utm_source%3DDraculaEscVIP_yoko%26", game.Command("tap banner"));
 
-                output.GetStringBuilder().Clear();
-                Player.Command(screen == "ClearBad" ? "back" : "tap clear_button_top");
-                Assert.Contains("\nLayout_Title\n", output.ToString());
-                Assert.DoesNotContain("Layout_" + screen, output.ToString());
-            }
-        }
-        finally
-        {
-            Console.SetOut(console);
-            Directory.Delete(save, true);
+            string left = game.Command(screen == "ClearBad" ? "back" : "tap clear_button_top");
+            Assert.Contains("\nLayout_Title\n", left);
+            Assert.DoesNotContain("Layout_" + screen, left);
         }
     }
 }
