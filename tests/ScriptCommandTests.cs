@@ -6,7 +6,7 @@ namespace Game.Tests;
 /// <summary>
 /// The game loaded in this process by the player, as MainScript registers it, so a test can hand an
 /// event-script command to GameScript as a room's script hands it. The game is loaded once for the
-/// class: each test opens its screen with a script command and leaves on the title.
+/// class, and each test leaves it on the title.
 /// </summary>
 public sealed class LoadedGame : IDisposable
 {
@@ -45,7 +45,8 @@ public sealed class LoadedGame : IDisposable
     }
 }
 
-public class EndingScreenTests(LoadedGame game) : IClassFixture<LoadedGame>
+/// <summary>Script commands that no room's script uses, handed on as a script line would be.</summary>
+public class ScriptCommandTests(LoadedGame game) : IClassFixture<LoadedGame>
 {
     const string Market = "url: market://details?id=";
 
@@ -83,5 +84,14 @@ public class EndingScreenTests(LoadedGame game) : IClassFixture<LoadedGame>
             Assert.Contains("\nLayout_Title\n", left);
             Assert.DoesNotContain("Layout_" + screen, left);
         }
+    }
+
+    [Fact]
+    public void ObjectMoveCommandsMoveAnObjectOfTheCurrentRoom()
+    {
+        game.Command("tap title_button_start");
+        Assert.DoesNotContain("  room1_emblem\n", game.Script("objectmoveout room1_emblem"));
+        Assert.Contains("  room1_emblem\n", game.Script("objectmovein room1_emblem"));
+        Assert.Contains("\nLayout_Title\n", game.Command("back"));
     }
 }
