@@ -1,6 +1,6 @@
 // Stand-in for the maker's ad manager and its ad networks (i-mobile icons and banner, the in-house
-// web-view ad, full-screen and quit-confirmation ads). No ad service is reachable here: the slots
-// only keep where the game put them, and print what the game shows.
+// web-view ad, full-screen and quit-confirmation ads). No ad service is reachable here: this prints
+// which slots the game shows and where it puts them.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -43,7 +43,6 @@ public class DornetroWebViewAd
 public class AdSlot
 {
 	public string key;
-	public bool shown;
 
 	/// <summary>Places the slot at an absolute position.</summary>
 	public void Move(int x, int y)
@@ -92,8 +91,7 @@ public class AdManager
 		List<string> shown = new List<string>();
 		foreach (AdSlot slot in slots)
 		{
-			slot.shown = Array.IndexOf(keys, slot.key) >= 0;
-			if (slot.shown) shown.Add(slot.key);
+			if (Array.IndexOf(keys, slot.key) >= 0) shown.Add(slot.key);
 		}
 		Console.WriteLine("ads shown: " + (shown.Count == 0 ? "none" : string.Join(", ", shown)));
 	}
