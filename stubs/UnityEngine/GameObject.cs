@@ -40,11 +40,7 @@ namespace UnityEngine
 		/// </summary>
 		public T GetComponent<T>() where T : Component, new()
 		{
-			foreach (Component component in components)
-			{
-				if (component is T found) return found;
-			}
-			return AddComponent<T>();
+			return TryGetComponent(out T found) ? found : AddComponent<T>();
 		}
 
 		/// <summary>The object's T if it has one, without adding it.</summary>
