@@ -166,8 +166,7 @@ public class GameScreenTests
     {
         using var game = NewGame();
         game.Tap("Layout_Game/banner");
-        Assert.Contains("url: https://play.google.com/store/apps/details?id=com.MIVATRA.dragonClicker&referrer="
-            + "utm_source%3DDragonCastle_banner%26utm_medium%3DDragonCastle_banner%26utm_content%3DDragonCastle_banner\n", game.Last);
+        StoreLink.Opened(game.Last, "banner");
         game.Send("back");
         Assert.Equal(new[] { "Layout_Title" }, game.Layouts);
         Assert.DoesNotContain("exception", game.Quit());

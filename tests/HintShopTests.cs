@@ -5,7 +5,6 @@ namespace Game.Tests;
 /// <summary>The hint shop: hint coins, the hint list, hints and extra hints, paid through the point server.</summary>
 public class HintShopTests
 {
-    const string Dragon = "url: https://play.google.com/store/apps/details?id=com.MIVATRA.dragonClicker&referrer=utm_source%3DDragonCastle_banner%26utm_medium%3DDragonCastle_banner%26utm_content%3DDragonCastle_banner\n";
     const string GameAds = "ads shown: IMobileIconAd_bottom, IMobileIconAd_top\nad IMobileIconAd_bottom at 0,-365\n";
     const string LowAd = "ads shown: IMobileIconAd_bottom\nad IMobileIconAd_bottom at 0,-365\n";
     const string PopupAd = "ads shown: IMobileIconAd_bottom\nad IMobileIconAd_bottom at 0,-220\n";
@@ -242,7 +241,7 @@ public class HintShopTests
         game.Tap("game_helpIcon");
         Assert.Equal("ads shown: none\n", Ads(game));
         game.Tap("Layout_HintList/banner");
-        Assert.Contains(Dragon, game.Last);
+        StoreLink.Opened(game.Last, "banner");
         game.Tap("hint_list_banner");
         Assert.Contains("url: http://portal.example/category.html?category=escape\n", game.Last);
         game.Tap("hint_list_button1");
@@ -254,7 +253,7 @@ public class HintShopTests
         game.Tap("hint_list_button1");
         Assert.Equal(LowAd, Ads(game));
         game.Tap("Layout_Hint/banner");
-        Assert.Contains(Dragon, game.Last);
+        StoreLink.Opened(game.Last, "banner");
         game.Tap("hint_more_hint_before");
         Assert.Equal(PopupAd, Ads(game));
         game.Tap("hintMoreCoinUse/hint_popup_no");
@@ -264,7 +263,7 @@ public class HintShopTests
         game.Tap("hint_more_hint_after");
         Assert.Equal(LowAd, Ads(game));
         game.Tap("Layout_HintMore/banner");
-        Assert.Contains(Dragon, game.Last);
+        StoreLink.Opened(game.Last, "banner");
         game.Tap("Layout_HintMore/hint_back_arrow");
         Assert.Equal(GameAds, Ads(game));
         Assert.DoesNotContain("exception", game.Quit());

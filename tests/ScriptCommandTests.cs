@@ -58,8 +58,7 @@ public class ScriptCommandTests(LoadedGame game) : IClassFixture<LoadedGame>
         Assert.Contains("analytics: director clear clear\n", shown);
         Assert.EndsWith("\nLayout_Clear\n  clear_button_top\n  clear_button_review\n  clear_button_more\n  clear_button_next\n--\n", shown);
         Assert.Contains(Market + LSGlobals.androidPackage + "\n", game.Command("tap clear_button_review"));
-        Assert.Contains("referrer=utm_source%3DDragonCastle_clear%26utm_medium%3DDragonCastle_clear%26utm_content%3DDragonCastle_clear\n",
-            game.Command("tap clear_button_more"));
+        StoreLink.Opened(game.Command("tap clear_button_more"), "clear");
         Assert.Contains("url: http://games.example/category.html?category=escape\n", game.Command("tap clear_button_next"));
         Assert.Contains("\nLayout_Title\n", game.Command("tap clear_button_top"));
         game.Script("gameclear");
@@ -76,9 +75,9 @@ public class ScriptCommandTests(LoadedGame game) : IClassFixture<LoadedGame>
             Assert.EndsWith("\nLayout_" + screen + "\n  clear_button_top\n  clear_button_review\n  clear_button_more\n  clear_button_next\n  banner\n--\n", shown);
 
             Assert.Contains(Market + LSGlobals.androidPackage + "\n", game.Command("tap clear_button_review"));
-            Assert.Contains("referrer=utm_source%3DDraculaEscVIP_" + label + "%26", game.Command("tap clear_button_more"));
+            StoreLink.Opened(game.Command("tap clear_button_more"), label);
             Assert.Contains("url: http://moe.example/category.html?category=escape\n", game.Command("tap clear_button_next"));
-            Assert.Contains("referrer=utm_source%3DDraculaEscVIP_yoko%26", game.Command("tap banner"));
+            StoreLink.Opened(game.Command("tap banner"), "yoko");
 
             string left = game.Command(screen == "ClearBad" ? "back" : "tap clear_button_top");
             Assert.Contains("\nLayout_Title\n", left);
