@@ -163,7 +163,8 @@ public class HintList{
 
         for(int i = 1; i <= 4; i++) {
 
-            if (listNumber == i) {
+            // Slots 2 to 4 of the last page hold no hint, as there are only 21.
+            if (listNumber == i && (page - 1)*4 + i <= 21) {
                 // Stored so Hint and HintMore show the matching hint.
                 hintNumber = (page - 1)*4 + i;
 

@@ -87,9 +87,9 @@ public class HintPop
 			Control.subLayouts["HintPop"].transform.Find("hintCoinUse/hint_popup_yes"),
 			() => {
 
-					// The hint unlock is recorded only after the server accepts the spend and the
-					// balance has been reloaded. A failure at either step hides this popup and
-					// shows TitlePop.
+					// The hint unlock is recorded once the server accepts the spend, even if the
+					// balance reload after it fails. A refused spend hides this popup and shows
+					// TitlePop.
 					UseCoin(coinUseHint, "hint",
 					        () => {
 								// The key is the prefix plus the hint number, so each hint is
@@ -293,7 +293,7 @@ public class HintPop
 
 	/// <summary>
 	/// After a successful add, the balance is fetched again instead of being adjusted locally. If
-	/// that fetch fails, failedAction still runs even though the add went through.
+	/// that fetch fails, successAction still runs, as the add went through.
 	/// </summary>
 	public static void UPCoin(int upPoint, Action successAction, Action failedAction)
 	{
@@ -302,7 +302,7 @@ public class HintPop
 		switch (result)
 		{
 		case LinkBlastPointServerUtils.PointUpResult.SUCCESS:
-			LoadFromServer(successAction, failedAction);
+			LoadFromServer(successAction, successAction);
 			break;
 		default:
 			failedAction();
@@ -325,8 +325,8 @@ public class HintPop
 		if (result)
 		{
 			// A successful spend is followed by a fresh read, so coinCount reflects what the
-			// server holds.
-			LoadFromServer(successAction, failedAction);
+			// server holds. The spend went through, so successAction runs even if the read fails.
+			LoadFromServer(successAction, successAction);
 		}
 		else
 		{

@@ -87,9 +87,11 @@ public class HintShopTests
         game.Tap("hint_page_move_arrow_right");
         Assert.Contains("  hint_page_move_arrow_left\n  hint_page_move_arrow_right\n" + Slots(2), Part(game, "Layout_HintList"));
         for (int i = 3; i <= 6; i++) game.Tap("hint_page_move_arrow_right");
-        // Only hint 21 is on the last page: the other three slots have no cover.
+        // Only hint 21 is on the last page: the other three slots have no cover and ask for no coin.
         Assert.Contains("  hint_coin_get\n  hint_page_move_arrow_left\n  hint_list_button1 [hint_list_button21]\n  hint_list_before1 [hint_list_before21]\n" +
             "  hint_list_button2 [hint_list_button22]\n  hint_list_before2 [dummy]\n", Part(game, "Layout_HintList"));
+        game.Tap("hint_list_button2");
+        Assert.DoesNotContain("Layout_HintPop", game.Screen);
         game.Tap("hint_page_move_arrow_left");
         Assert.Contains("_left\n  hint_page_move_arrow_right\n" + Slots(5), Part(game, "Layout_HintList"));
         game.Tap("Layout_HintList/hint_back_arrow");
