@@ -13,7 +13,7 @@ public class ClearBadScript : SceneryBase, ISceneryBase{
 	public void Initialize(){
 		ClickEvent.SetOnClickEvent(Find("clear_button_top"),
 		                           delegate(){
-			Control.changeSencery("Title");
+			Control.changeScenery("Title");
 		},UIButtonMessage.Trigger.OnClick);
 		
 		ClickEvent.SetOnClickEvent(Find("clear_button_review"),
@@ -46,7 +46,7 @@ public class ClearBadScript : SceneryBase, ISceneryBase{
 	public void OnChangeScenery(){
 
 		Control.SetBackKeyEvent(delegate(){
-			Control.changeSencery("Title");
+			Control.changeScenery("Title");
 		});
 dornetroUnityPlugin2.sendGoogleAnalyticsEvent ("director", "clear", "deadclear");
 

@@ -22,7 +22,7 @@ public class ClearScript : SceneryBase, ISceneryBase
 	{
 		// トップのボタン
 		ClickEvent.SetOnClickEvent(this.Find("clear_button_top"),
-		                           () => Control.changeSencery("Title"),
+		                           () => Control.changeScenery("Title"),
 		                           UIButtonMessage.Trigger.OnClick);
 
 		// 評価ボタン
@@ -49,7 +49,7 @@ public class ClearScript : SceneryBase, ISceneryBase
 	{
 		// Back key returns to the title rather than quitting, so a cleared run always goes back
 		// through the title screen.
-		Control.SetBackKeyEvent(() => Control.changeSencery("Title"));
+		Control.SetBackKeyEvent(() => Control.changeScenery("Title"));
 		// Ad placement is redone on every entry because other scenes move or hide the same shared
 		// ads.
 		SetAdPosition();

@@ -629,7 +629,7 @@ public class GameScript : SceneryBase, ISceneryBase
 				Control.changeScenery(lines[1]);
 				break;
 			case "gameclear":
-				Control.changeSencery("Clear");
+				Control.changeScenery("Clear");
 				break;
 			// Unknown commands are ignored without any error.
 			default:

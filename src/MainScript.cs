@@ -103,7 +103,7 @@ public class MainScript : MonoBehaviour {
         Control.subLayouts["TitlePop"] = GameObject.Find("Layout_TitlePop");
 
         // ゲーム開始時シーンナリオ名を設定
-        Control.gameFirstSencery = "Title";
+        Control.gameFirstScenery = "Title";
 
         // Ads can only be registered after this call, because OS-dependent parameters are known
         // only once it has run.

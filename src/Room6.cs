@@ -96,7 +96,7 @@ public class Room6 : MonoBehaviour
         
         //wall question
         ClickEvent.SetOnClickEvent(GO_detail5["room6detail5_pole"], R6_WallQuestClickStick);
-        ClickEvent.SetOnClickEvent(GO_detail5["room6detail5_button_ok"], R6_WallQuestClearjudge);
+        ClickEvent.SetOnClickEvent(GO_detail5["room6detail5_button_ok"], R6_WallQuestClearJudge);
         
         //circle hole
         for(int i = 1; i <= 2; i++) ClickEvent.SetOnClickEvent(GO["room6_circle_hole" + i], ()=> {
@@ -501,7 +501,7 @@ public class Room6 : MonoBehaviour
     }
     
     //④正解の確認
-    public static void R6_WallQuestClearjudge()
+    public static void R6_WallQuestClearJudge()
     {
         // The answer is exactly three presses: for example, pressing the pole three times and then
         // OK clears the puzzle, while two, four or five presses send it back to the start.

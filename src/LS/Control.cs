@@ -13,7 +13,7 @@ namespace com.dornetro.unityLibraries.LS
 		public static Dictionary<string, ISceneryBase> scripts = new Dictionary<string, ISceneryBase>();
 		public static Dictionary<string, GameObject> subLayouts = new Dictionary<string, GameObject>();
 
-		public static string gameFirstSencery;
+		public static string gameFirstScenery;
 		public static string nowScenery;
 		public static Action backKeyEvent;
 
@@ -42,11 +42,6 @@ namespace com.dornetro.unityLibraries.LS
 			layouts[sceneryName].SetActive(true);
 			nowScenery = sceneryName;
 			scripts[sceneryName].OnChangeScenery();
-		}
-
-		public static void changeSencery(string sceneryName)
-		{
-			changeScenery(sceneryName);
 		}
 
 		/// <summary>Replaces the action that the device back key runs.</summary>

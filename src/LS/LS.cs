@@ -34,7 +34,7 @@ namespace com.dornetro.unityLibraries.LS
 			{
 				scenery.Initialize();
 			}
-			Control.changeScenery(Control.gameFirstSencery);
+			Control.changeScenery(Control.gameFirstScenery);
 			layout.SetActive(false);
 		}
 
