@@ -89,7 +89,7 @@ public class FaceAnimation {
     public static void lip_action() {
 
         //SEが再生していない時
-        if (!Sound.IsPlayingSE (0)) {
+        if (!Sound.IsPlayingSE (SE.VOICE)) {
             ImageUtils.ChangeSprite (GameScript.GO["BigCharacter"].transform.Find( "lip"), character + "_" + expression + "_lip");
             return;
         }

@@ -525,8 +525,8 @@ public class GameScript : SceneryBase, ISceneryBase
 	/// </summary>
 	public static void CancelEventPause()
 	{
-		// Cuts the sound on channel 0 so a voice does not overlap the next line.
-		Sound.StopSE(0);
+		// Cuts the voice channel so a voice does not overlap the next line.
+		Sound.StopSE(SE.VOICE);
 		eventPause = false;
 
 		// 意図したイベントに応じて処理

@@ -380,7 +380,7 @@ public class Room1 : MonoBehaviour
     {
         Globals.coins["hintCoin1Get"] = true;
         Globals.count["hintCoin"]++;
-        Sound.PlaySE("Sound/Item_get", 1, 1.0f);
+        Sound.PlaySE("Sound/Item_get", SoundMode.SE, 1.0f);
         GameScript.StartEventMode("textonly ヒントコインを入手しました@");
         ChangeImagesByFlag();
     }
@@ -398,7 +398,7 @@ public class Room1 : MonoBehaviour
             ChangeImagesByFlag();
             ImageUtils.ChangeSprite(Control.subLayouts["ItemGet"].transform.Find("item"), "item_get_1");
             Control.subLayouts["ItemGet"].SetActive(true);
-            Sound.PlaySE("Sound/Item_get", 1, 1.0f);
+            Sound.PlaySE("Sound/Item_get", SoundMode.SE, 1.0f);
             GameScript.StartEventMode(
                 "text 黄色い玉を手に入れました♪@ sakura_warai",
                 "text レバーの取手じゃなかったみたいね@ charlotte_hohoemi",
@@ -493,7 +493,7 @@ public class Room1 : MonoBehaviour
             GameScript.LostItem(14);
             Globals.flags["item14Use"] = true;
             ChangeImagesByFlag();
-            Sound.PlaySE("Sound/mono_in", 1, 1.0f);
+            Sound.PlaySE("Sound/mono_in", SoundMode.SE, 1.0f);
             GameScript.StartEventMode(
                 "text ここの水晶みたいね@ sakura_warai",
                 "text 何か遠くで音がしたような・・・@ charlotte_ikari"
@@ -520,7 +520,7 @@ public class Room1 : MonoBehaviour
             ChangeImagesByFlag();
             ImageUtils.ChangeSprite(Control.subLayouts["ItemGet"].transform.Find("item"), "item_get_15");
             Control.subLayouts["ItemGet"].SetActive(true);
-            Sound.PlaySE("Sound/Item_get", 1, 1.0f);
+            Sound.PlaySE("Sound/Item_get", SoundMode.SE, 1.0f);
             GameScript.StartEventMode(
                 "text この玉、穴が開いてる@ sakura_warai",
                 "changeimagesbyflag()"
@@ -543,7 +543,7 @@ public class Room1 : MonoBehaviour
             GameScript.LostItem(15);
             Globals.flags["item15Use"] = true;
             ChangeImagesByFlag();
-            Sound.PlaySE("Sound/mono_in", 1, 1.0f);
+            Sound.PlaySE("Sound/mono_in", SoundMode.SE, 1.0f);
             GameScript.StartEventMode(
                 "text これでレバーが使えます@ sakura_ikari"
             );
@@ -566,7 +566,7 @@ public class Room1 : MonoBehaviour
         Globals.flags["leverDown"] = true;
         ChangeImagesByFlag();
         dornetroUnityPlugin2.sendGoogleAnalyticsEvent("director","clear", "11");
-        Sound.PlaySE("Sound/big_door", 1, 1.0f);
+        Sound.PlaySE("Sound/big_door", SoundMode.SE, 1.0f);
         GameScript.StartEventMode(
             "text これで扉が開いたわ@ charlotte_warai"
         );
@@ -675,7 +675,7 @@ public class Room1 : MonoBehaviour
             Globals.flags["R1_ButtonQuestClear"] = true;
             ChangeImagesByFlag();           
             dornetroUnityPlugin2.sendGoogleAnalyticsEvent("director","clear", "10");
-            Sound.PlaySE("Sound/object", 1, 1.0f);
+            Sound.PlaySE("Sound/object", SoundMode.SE, 1.0f);
             GameScript.StartEventMode ("text こんな謎まで用意して、魔王軍も大変なのね…@ charlotte_nigawarai");
 
         }

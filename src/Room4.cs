@@ -636,7 +636,7 @@ public class Room4 : MonoBehaviour
 			GameScript.LostItem (10);
 			Globals.flags ["item10Use"] = true;
 			ChangeImagesByFlag ();
-			Sound.PlaySE ("Sound/sword", 1);
+			Sound.PlaySE ("Sound/sword", SoundMode.SE);
 			GameScript.StartEventMode ("text 私に断てぬ物などない！@ sakura_ikari", "text 折れちゃったどうしよう…@ sakura_komari");
 		} else {
 			GameScript.StartEventMode ("text ガイコツを何とかすれば…@ charlotte_ikari");

@@ -287,7 +287,7 @@ public class Room5 : MonoBehaviour
 		// could be collected again and the count raised twice.
 		Globals.coins["hintCoin6Get"] = true;
 		Globals.count["hintCoin"]++;
-		Sound.PlaySE("Sound/Item_get", 1, 1.0f);
+		Sound.PlaySE("Sound/Item_get", SoundMode.SE, 1.0f);
 		GameScript.StartEventMode("textonly ヒントコインを入手しました@");
 		ChangeImagesByFlag();
 	}
@@ -304,7 +304,7 @@ public class Room5 : MonoBehaviour
 			ChangeImagesByFlag();
 			ImageUtils.ChangeSprite(Control.subLayouts["ItemGet"].transform.Find("item"), "item_get_16");
 			Control.subLayouts["ItemGet"].SetActive(true);
-			Sound.PlaySE("Sound/Item_get", 1, 1.0f);
+			Sound.PlaySE("Sound/Item_get", SoundMode.SE, 1.0f);
 			GameScript.StartEventMode("text 高そうな盾を発見です♪@ sakura_warai", "changeimagesbyflag()");
 		}else{
 			GameScript.StartEventMode("textonly ！アイテム欄がいっぱいです。今あるアイテムを使って下さい。@");
@@ -318,7 +318,7 @@ public class Room5 : MonoBehaviour
 			GameScript.LostItem(SelectingItem.Item.key_blue);
 			Globals.flags["item17Use"] = true;
 			ChangeImagesByFlag();
-			Sound.PlaySE("Sound/key_open", 1, 1.0f);
+			Sound.PlaySE("Sound/key_open", SoundMode.SE, 1.0f);
 			// The message depends on whether the red key has already been used.
 			if(!Globals.flags["item19Use"]){
 				GameScript.StartEventMode("text 1つ目の鍵は開いたみたいね@ sakura_hohoemi");
@@ -339,7 +339,7 @@ public class Room5 : MonoBehaviour
 			GameScript.LostItem(SelectingItem.Item.key_red);
 			Globals.flags["item19Use"] = true;
 			ChangeImagesByFlag();
-			Sound.PlaySE("Sound/key_open", 1, 1.0f);
+			Sound.PlaySE("Sound/key_open", SoundMode.SE, 1.0f);
 			// This mirrors the blue key: the message depends on whether the blue key has already
 			// been used.
 			if(!Globals.flags["item17Use"]){
@@ -365,7 +365,7 @@ public class Room5 : MonoBehaviour
 			detailLayout2.SetActive(false);
 			ChangeImagesByFlag();
 			dornetroUnityPlugin2.sendGoogleAnalyticsEvent ("director", "clear", "13");
-			Sound.PlaySE("Sound/iron_door", 1, 1.0f);
+			Sound.PlaySE("Sound/iron_door", SoundMode.SE, 1.0f);
 			GameScript.StartEventMode("text よし、開いた♪@ charlotte_warai");
 		}else{
 			GameScript.StartEventMode("text 鍵がかかってるみたいね@ charlotte_hohoemi");
@@ -390,7 +390,7 @@ public class Room5 : MonoBehaviour
 			GameScript.LostItem(SelectingItem.Item.stone_block4);
 			Globals.flags["item21Use"] = true;
 			ChangeImagesByFlag();
-			Sound.PlaySE("Sound/mono_in", 1, 1.0f);
+			Sound.PlaySE("Sound/mono_in", SoundMode.SE, 1.0f);
 			GameScript.StartEventMode("text なるほど、ここのパーツだったのね@ sakura_warai");
 		}else{
 			GameScript.StartEventMode("text この穴何だろう？!@ charlotte_hohoemi");
@@ -406,7 +406,7 @@ public class Room5 : MonoBehaviour
 			ChangeImagesByFlag();
 			ImageUtils.ChangeSprite(Control.subLayouts["ItemGet"].transform.Find("item"), "item_get_22");
 			Control.subLayouts["ItemGet"].SetActive(true);
-			Sound.PlaySE("Sound/Item_get", 1, 1.0f);
+			Sound.PlaySE("Sound/Item_get", SoundMode.SE, 1.0f);
 			GameScript.StartEventMode("text 水の魔術書だ！私じゃ使えないけど…@ sakura_warai", "changeimagesbyflag()");
 		}else{
 			GameScript.StartEventMode("textonly ！アイテム欄がいっぱいです。今あるアイテムを使って下さい。@");
@@ -421,7 +421,7 @@ public class Room5 : MonoBehaviour
 		if(Globals.selectedItem == SelectingItem.Item.ladle){
 			Globals.flags["item23Use_Lever"] = true;
 			ChangeImagesByFlag();
-			Sound.PlaySE("Sound/lever_switch", 1, 1.0f);
+			Sound.PlaySE("Sound/lever_switch", SoundMode.SE, 1.0f);
 			GameScript.StartEventMode("text これで届きます！@ sakura_warai", "text 柵が開いたわ！@ charlotte_odoroki");
 			dornetroUnityPlugin2.sendGoogleAnalyticsEvent ("director", "clear", "17");
 		}else{
@@ -443,7 +443,7 @@ public class Room5 : MonoBehaviour
 				ChangeImagesByFlag();
 				ImageUtils.ChangeSprite(Control.subLayouts["ItemGet"].transform.Find("item"), "item_get_24");
 				Control.subLayouts["ItemGet"].SetActive(true);
-				Sound.PlaySE("Sound/water_drop", 1, 1.0f);
+				Sound.PlaySE("Sound/water_drop", SoundMode.SE, 1.0f);
 				GameScript.StartEventMode("text この聖水を使えば…@ sakura_odoroki", "changeimagesbyflag()");
 			}else{
 				GameScript.StartEventMode("textonly ！アイテム欄がいっぱいです。今あるアイテムを使って下さい。@");
@@ -457,7 +457,7 @@ public class Room5 : MonoBehaviour
 				ChangeImagesByFlag();
 				ImageUtils.ChangeSprite(Control.subLayouts["ItemGet"].transform.Find("item"), "item_get_26");
 				Control.subLayouts["ItemGet"].SetActive(true);
-				Sound.PlaySE("Sound/flash", 1, 1.0f);
+				Sound.PlaySE("Sound/flash", SoundMode.SE, 1.0f);
 				GameScript.StartEventMode(
 					"text お前の力は、こんなものじゃないはず！@ sakura_ikari",
 					"text 凄い！剣が！@ charlotte_odoroki",
@@ -481,7 +481,7 @@ public class Room5 : MonoBehaviour
 			ChangeImagesByFlag();
 			ImageUtils.ChangeSprite(Control.subLayouts["ItemGet"].transform.Find("item"), "item_get_28");
 			Control.subLayouts["ItemGet"].SetActive(true);
-			Sound.PlaySE("Sound/Item_get", 1, 1.0f);
+			Sound.PlaySE("Sound/Item_get", SoundMode.SE, 1.0f);
 			GameScript.StartEventMode("text 何かのレバー発見♪@ sakura_hohoemi", "changeimagesbyflag()");
 		}else{
 			GameScript.StartEventMode("textonly ！アイテム欄がいっぱいです。今あるアイテムを使って下さい。@");
@@ -541,7 +541,7 @@ public class Room5 : MonoBehaviour
 			Globals.flags["R5_BoxPanelQuestClear"] = true;
 			ChangeImagesByFlag();
 			dornetroUnityPlugin2.sendGoogleAnalyticsEvent ("director", "clear", "16");
-			Sound.PlaySE("Sound/key_open", 1, 1.0f);
+			Sound.PlaySE("Sound/key_open", SoundMode.SE, 1.0f);
 			GameScript.StartEventMode("text これだけ荒らしてると、どっちが悪者か判らないわね…@ charlotte_nigawarai");
 		}
 	}
@@ -600,7 +600,7 @@ public class Room5 : MonoBehaviour
 			Globals.flags["R5_PanelQuestClear"] = true;
 			ChangeImagesByFlag();
 			dornetroUnityPlugin2.sendGoogleAnalyticsEvent ("director", "clear", "20");
-			Sound.PlaySE("Sound/heavy_door", 1, 1.0f);
+			Sound.PlaySE("Sound/heavy_door", SoundMode.SE, 1.0f);
 			GameScript.StartEventMode("text 正解です♪@ charlotte_warai");
 		}
 	}

@@ -331,7 +331,7 @@ public class Room6 : MonoBehaviour
     {
         Globals.coins["hintCoin7Get"] = true;
         Globals.count["hintCoin"]++;
-        Sound.PlaySE("Sound/Item_get", 1, 1f);
+        Sound.PlaySE("Sound/Item_get", SoundMode.SE, 1f);
         GameScript.StartEventMode("textonly ヒントコインを入手しました@");
         ChangeImagesByFlag();
     }
@@ -340,14 +340,14 @@ public class Room6 : MonoBehaviour
     {
         // Only item 16 is accepted; with any other item, or none selected, a line of dialogue
         // plays and nothing changes.
-        if(Globals.selectedItem == 16)
+        if(Globals.selectedItem == SelectingItem.Item.com16_bougyosei_mikiri)
         {
             // The item is removed and the flag is set before the visuals are refreshed, so the
             // pillar swap shows at once.
-            GameScript.LostItem(16);
+            GameScript.LostItem(SelectingItem.Item.com16_bougyosei_mikiri);
             Globals.flags["item16Use"] = true;
             ChangeImagesByFlag();
-            Sound.PlaySE("Sound/striking", 1, 1f);
+            Sound.PlaySE("Sound/striking", SoundMode.SE, 1f);
             GameScript.StartEventMode(
                 "text ここの盾だったのかな？@ sakura_hohoemi",
                 "text 台座が！@ charlotte_odoroki"
@@ -364,7 +364,7 @@ public class Room6 : MonoBehaviour
         // clickable for a later try.
         if(!Globals.flags["itemAll"])
         {
-            GameScript.GetItem(17);
+            GameScript.GetItem(SelectingItem.Item.key_blue);
             Globals.flags["item17Get"] = true;
             ChangeImagesByFlag();
             
@@ -373,7 +373,7 @@ public class Room6 : MonoBehaviour
             ImageUtils.ChangeSprite(Control.subLayouts["ItemGet"].transform.Find("item"), "item_get_17");
             Control.subLayouts["ItemGet"].SetActive(true);
             
-            Sound.PlaySE("Sound/Item_get", 1, 1f);
+            Sound.PlaySE("Sound/Item_get", SoundMode.SE, 1f);
             
             GameScript.StartEventMode(
                 "text 青い鍵です@ sakura_warai",
@@ -397,7 +397,7 @@ public class Room6 : MonoBehaviour
             ImageUtils.ChangeSprite(Control.subLayouts["ItemGet"].transform.Find("item"), "item_get_18");
             Control.subLayouts["ItemGet"].SetActive(true);
             
-            Sound.PlaySE("Sound/Item_get", 1, 1f);
+            Sound.PlaySE("Sound/Item_get", SoundMode.SE, 1f);
             
             GameScript.StartEventMode(
                 "text ダイヤが盾からとれちゃった@ sakura_nigawarai",
@@ -415,14 +415,14 @@ public class Room6 : MonoBehaviour
         // Same capacity rule: the red key is handed out only while the item bar has room.
         if(!Globals.flags["itemAll"])
         {
-            GameScript.GetItem(19);
+            GameScript.GetItem(SelectingItem.Item.key_red);
             Globals.flags["item19Get"] = true;
             ChangeImagesByFlag();
             
             ImageUtils.ChangeSprite(Control.subLayouts["ItemGet"].transform.Find("item"), "item_get_19");
             Control.subLayouts["ItemGet"].SetActive(true);
             
-            Sound.PlaySE("Sound/Item_get", 1, 1f);
+            Sound.PlaySE("Sound/Item_get", SoundMode.SE, 1f);
             
             GameScript.StartEventMode(
                 "text 赤い鍵です@ sakura_warai",
@@ -438,14 +438,14 @@ public class Room6 : MonoBehaviour
     {
         // Item 26 restores the sword and magic circle; item 25 gets its own dialogue but changes
         // nothing.
-        if(Globals.selectedItem == 26)
+        if(Globals.selectedItem == SelectingItem.Item.hunter_sword)
         {
-            GameScript.LostItem(26);
+            GameScript.LostItem(SelectingItem.Item.hunter_sword);
             Globals.flags["item26Use"] = true;
             ChangeImagesByFlag();
             // The progress event is sent once per use, because item 26 is removed right before it.
             dornetroUnityPlugin2.sendGoogleAnalyticsEvent("director", "clear", "19");
-            Sound.PlaySE("Sound/flash", 1, 1f);
+            Sound.PlaySE("Sound/flash", SoundMode.SE, 1f);
             
             GameScript.StartEventMode(
                 "text ちゃんと鞘に入れないとね♪@ sakura_hohoemi"
@@ -512,7 +512,7 @@ public class Room6 : MonoBehaviour
             // Reports the puzzle as cleared. Pressing OK again later sends it again, since count
             // stays at three until the next reset.
             dornetroUnityPlugin2.sendGoogleAnalyticsEvent("director", "clear", "12");
-            Sound.PlaySE("Sound/small_door", 1, 1f);
+            Sound.PlaySE("Sound/small_door", SoundMode.SE, 1f);
 
             GameScript.StartEventMode("text 私、何やってるんだろ？@ charlotte_nigawarai");
         }

@@ -331,7 +331,7 @@ public class Room7 : MonoBehaviour {
 		Globals.coins ["hintCoin8Get"] = true;
 		//★ヒントコイン増加処理追加
 		Globals.count ["hintCoin"]++;
-		Sound.PlaySE ("Sound/Item_get", 1, 1.0f);
+		Sound.PlaySE ("Sound/Item_get", SoundMode.SE, 1.0f);
 		GameScript.StartEventMode (new string[]{ "textonly ヒントコインを入手しました@" });
 		ChangeImagesByFlag ();
 	}
@@ -339,7 +339,7 @@ public class Room7 : MonoBehaviour {
 		Globals.coins ["hintCoin9Get"] = true;
 		//★ヒントコイン増加処理追加
 		Globals.count ["hintCoin"]++;
-		Sound.PlaySE ("Sound/Item_get", 1, 1.0f);
+		Sound.PlaySE ("Sound/Item_get", SoundMode.SE, 1.0f);
 		GameScript.StartEventMode (new string[]{ "textonly ヒントコインを入手しました@" });
 		ChangeImagesByFlag ();
 	}
@@ -382,7 +382,7 @@ public class Room7 : MonoBehaviour {
 			// wall panel clear.
 			dornetroUnityPlugin2.sendGoogleAnalyticsEvent ("director", "clear", "14");	//WebPlugin Googleアナリティクスクリアイベント処理 部屋ID:14
 
-			Sound.PlaySE ("Sound/object", 1, 1.0f);
+			Sound.PlaySE ("Sound/object", SoundMode.SE, 1.0f);
 			GameScript.StartEventMode (new string[]{
 				"text ぴったりです♪@ sakura_warai"
 			});
@@ -407,7 +407,7 @@ public class Room7 : MonoBehaviour {
 			ChangeImagesByFlag ();
 			Control.subLayouts ["ItemGet"].transform.Find ("item").ChangeSprite ("item_get_20");
 			Control.subLayouts ["ItemGet"].SetActive (true);
-			Sound.PlaySE ("Sound/Item_get", 1, 1.0f);
+			Sound.PlaySE ("Sound/Item_get", SoundMode.SE, 1.0f);
 			GameScript.StartEventMode (new string[]{
 				"text この丸い石版は何に使うんだろう？@ sakura_komari", "changeimagesbyflag()"
 			});
@@ -434,7 +434,7 @@ public class Room7 : MonoBehaviour {
 			//背景を切り替える
 			ChangeImagesByFlag ();
 
-			Sound.PlaySE ("Sound/mono_in", 1, 1.0f);
+			Sound.PlaySE ("Sound/mono_in", SoundMode.SE, 1.0f);
 			GameScript.StartEventMode (new string[]{
 				"text このパターンには慣れました♪@ sakura_warai"
 			});
@@ -450,13 +450,13 @@ public class Room7 : MonoBehaviour {
 	public static void OnClick_BlockGet(){
 		//アイテムボタンが空いていたら
 		if (!Globals.flags ["itemAll"]) {
-			GameScript.GetItem (21);
+			GameScript.GetItem (SelectingItem.Item.stone_block4);
 			Globals.flags ["item21Get"] = true;
 			//背景を切り替える
 			ChangeImagesByFlag ();
 			Control.subLayouts ["ItemGet"].transform.Find ("item").ChangeSprite ("item_get_21");
 			Control.subLayouts ["ItemGet"].SetActive (true);
-			Sound.PlaySE ("Sound/Item_get", 1, 1.0f);
+			Sound.PlaySE ("Sound/Item_get", SoundMode.SE, 1.0f);
 			GameScript.StartEventMode (new string[]{
 				"text あれっ？裏が変な模様になってる？@ sakura_odoroki", "changeimagesbyflag()"
 			});
@@ -473,7 +473,7 @@ public class Room7 : MonoBehaviour {
 	*/
 	public static void OnClickDetail_BookWaterUse(){
 		//魔導書を持っていたら
-		if(Globals.selectedItem == 22){
+		if(Globals.selectedItem == SelectingItem.Item.book_water){
 			//イベント内でフラグをONにしてアイテムを消失
 			GameScript.StartEventMode (new string[]{
 				"voice s_25", "textbig 結界よ解けろ～@ sakura_ikari",
@@ -505,13 +505,13 @@ public class Room7 : MonoBehaviour {
 	public static void OnClickDetail_LadleGet(){
 		//アイテムボタンが空いていたら
 		if (!Globals.flags ["itemAll"]) {
-			GameScript.GetItem (23);
+			GameScript.GetItem (SelectingItem.Item.ladle);
 			Globals.flags ["item23Get"] = true;
 			//背景を切り替える
 			ChangeImagesByFlag ();
 			Control.subLayouts ["ItemGet"].transform.Find ("item").ChangeSprite ("item_get_23");
 			Control.subLayouts ["ItemGet"].SetActive (true);
-			Sound.PlaySE ("Sound/Item_get", 1, 1.0f);
+			Sound.PlaySE ("Sound/Item_get", SoundMode.SE, 1.0f);
 			GameScript.StartEventMode (new string[]{
 				"text 柄杓です♪何かに使えないかな？@ sakura_warai", "changeimagesbyflag()"
 			});
@@ -625,7 +625,7 @@ public class Room7 : MonoBehaviour {
 		Globals.flags ["R7_WallPanelQuestClear"] = true;
 		ChangeImagesByFlag ();
 		dornetroUnityPlugin2.sendGoogleAnalyticsEvent ("director", "clear", "15");	//WebPlugin Googleアナリティクスクリアイベント処理 部屋ID:15
-		Sound.PlaySE ("Sound/heavy_door", 1, 1.0f);
+		Sound.PlaySE ("Sound/heavy_door", SoundMode.SE, 1.0f);
 		GameScript.StartEventMode (new string[]{
 			"text 騒ぎを起こす前に、私が頑張らなきゃね@ charlotte_nigawarai"
 		});

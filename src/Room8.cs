@@ -199,8 +199,8 @@ public class Room8 : MonoBehaviour {
 	/// sets tapTextEvent through the script, and later taps show a short line.
 	/// </summary>
 	public static void OnClick_HolyWaterUse() {
-		if(Globals.selectedItem == 24) {
-			GameScript.LostItem(24);
+		if(Globals.selectedItem == SelectingItem.Item.aqua_garden) {
+			GameScript.LostItem(SelectingItem.Item.aqua_garden);
 			Globals.flags["item24Use"] = true;
 			ChangeImagesByFlag();
 			dornetroUnityPlugin2.sendGoogleAnalyticsEvent("director", "clear", "18");
@@ -272,8 +272,8 @@ public class Room8 : MonoBehaviour {
 	}
 
 	public static void OnClickDetail_LeverUse(){
-		if(Globals.selectedItem == 28) {
-			GameScript.LostItem(28);
+		if(Globals.selectedItem == SelectingItem.Item.lever) {
+			GameScript.LostItem(SelectingItem.Item.lever);
 			Globals.flags["item28Use"] = true;
 			ChangeImagesByFlag();
 			Sound.PlaySE("Sound/mono_in", SoundMode.SE, 1f);
