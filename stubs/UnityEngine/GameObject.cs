@@ -29,9 +29,6 @@ namespace UnityEngine
 			roots.Add(transform);
 		}
 
-		public bool activeInHierarchy =>
-			activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-
 		public void SetActive(bool value) { activeSelf = value; }
 
 		/// <summary>

@@ -127,7 +127,7 @@ namespace UnityEngine
 		/// <summary>The open layouts: the active children of the camera.</summary>
 		static List<Transform> Layouts()
 		{
-			return GameObject.Find("Camera").transform.children.FindAll(child => OnScreen(child));
+			return camera.transform.children.FindAll(child => OnScreen(child));
 		}
 
 		static bool OnScreen(Transform node)
