@@ -1,4 +1,3 @@
-using System;
 using com.dornetro.unityLibraries.LS;
 
 /// <summary>

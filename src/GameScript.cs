@@ -517,7 +517,6 @@ public class GameScript : SceneryBase, ISceneryBase
 		}
 
 		EndEventMode();
-		return;
 	}
 
 	/// <summary>
@@ -542,7 +541,6 @@ public class GameScript : SceneryBase, ISceneryBase
 		}
 
 		EndEventMode();
-		return;
 	}
 
 	/// <summary>
@@ -576,57 +574,57 @@ public class GameScript : SceneryBase, ISceneryBase
 	/// <summary>
 	/// イベントの処理
 	/// </summary>
-	/// <param name="eventLine">The event line.</param>
-	public static void ProcessEvent(string eventLine)
+	/// <param name="line">The event line.</param>
+	public static void ProcessEvent(string line)
 	{
 		// Lines are split on single spaces: the first word is the command, the rest are arguments.
 		// Only the command is lower-cased.
-		string[] lines = eventLine.Split(' ');
+		string[] words = line.Split(' ');
 
-		lines[0] = lines[0].ToLower();
+		words[0] = words[0].ToLower();
 
-		switch (lines[0])
+		switch (words[0])
 		{
 			case "text":
-				ScriptEvent.text(lines);
+				ScriptEvent.text(words);
 				break;
 			case "textbig":
-				ScriptEvent.textbig(lines);
+				ScriptEvent.textbig(words);
 				break;
 			case "textonly":
-				ScriptEvent.textonly(lines);
+				ScriptEvent.textonly(words);
 				break;
 			case "itemget":
 				// itemget/itemlost need a numeric second word; int.Parse throws on a missing or
 				// non-number argument.
-				GetItem(int.Parse(lines[1]));
+				GetItem(int.Parse(words[1]));
 				break;
 			case "itemlost":
-				LostItem(int.Parse(lines[1]));
+				LostItem(int.Parse(words[1]));
 				break;
 			case "flag":
-				ScriptEvent.flag(lines);
+				ScriptEvent.flag(words);
 				break;
 			case "voice":
-				ScriptEvent.voice(lines);
+				ScriptEvent.voice(words);
 				break;
 			case "se":
-				ScriptEvent.se(lines);
+				ScriptEvent.se(words);
 				break;
 			case "itemgetwindow":
-				ScriptEvent.itemgetwindow(lines);
+				ScriptEvent.itemgetwindow(words);
 				break;
 			case "objectmovein":
-				ScriptEvent.objectmovein(lines);
+				ScriptEvent.objectmovein(words);
 				break;
 			case "objectmoveout":
-				ScriptEvent.objectmoveout(lines);
+				ScriptEvent.objectmoveout(words);
 				break;
 			case "changeimagesbyflag()":
 				ScriptEvent.CallChangeImagesByFlag();
 				break;
 			case "changescenery()":
-				Control.changeScenery(lines[1]);
+				Control.changeScenery(words[1]);
 				break;
 			case "gameclear":
 				Control.changeScenery("Clear");

@@ -266,8 +266,8 @@ public class HintPop
 		// Two digit slots are filled, so the display is sized for values from 0 to 99.
 		ImageUtils.SetImageNumbers(hintCoinRest, new Transform[]
 		{
-			Control.subLayouts["HintPop"].transform.Find("hintCoinRest/restCoin/number1").transform,
-			Control.subLayouts["HintPop"].transform.Find("hintCoinRest/restCoin/number2").transform});
+			Control.subLayouts["HintPop"].transform.Find("hintCoinRest/restCoin/number1"),
+			Control.subLayouts["HintPop"].transform.Find("hintCoinRest/restCoin/number2")});
 	}
 
 	/// <summary>
@@ -346,23 +346,23 @@ public class HintPop
 				ImageUtils.SetImageNumbers(
 					coinCount, 
 					new Transform[]{
-						Control.subLayouts["HintList"].transform.Find("nowPoint/number_1").transform,
-						Control.subLayouts["HintList"].transform.Find("nowPoint/number_2").transform
+						Control.subLayouts["HintList"].transform.Find("nowPoint/number_1"),
+						Control.subLayouts["HintList"].transform.Find("nowPoint/number_2")
 					}
 				);
 
 				ImageUtils.SetImageNumbers(
 					coinCount,
 					new Transform[]{
-						Control.subLayouts["Hint"].transform.Find("nowPoint/number_1").transform, 
-						Control.subLayouts["Hint"].transform.Find("nowPoint/number_2").transform}
+						Control.subLayouts["Hint"].transform.Find("nowPoint/number_1"), 
+						Control.subLayouts["Hint"].transform.Find("nowPoint/number_2")}
 				);
 
 				ImageUtils.SetImageNumbers(
 					coinCount, 
 					new Transform[]{
-						Control.subLayouts["HintMore"].transform.Find("nowPoint/number_1").transform,
-						Control.subLayouts["HintMore"].transform.Find("nowPoint/number_2").transform
+						Control.subLayouts["HintMore"].transform.Find("nowPoint/number_1"),
+						Control.subLayouts["HintMore"].transform.Find("nowPoint/number_2")
 					}
 				);
 			},

@@ -110,10 +110,10 @@ public class MainScript : MonoBehaviour {
         adInit.init();
 
         // AdID/OS取得後でないと、OSParam等がわからないのでここで登録
-        AdManager am = AdManager.GetInstance();
+        AdManager adManager = AdManager.GetInstance();
         // The keys given here are the names later passed to Get and ShowSelect, such as
         // "IMobileIconAd_bottom".
-        am.Add(new IAdParamSet[]{
+        adManager.Add(new IAdParamSet[]{
             new IMobileIconAd.ParamSet()
             {
                 key = "IMobileIconAd_bottom",
@@ -155,7 +155,7 @@ public class MainScript : MonoBehaviour {
         // 一応全て非表示に
         dornetroUnityPlugin2.initIMobileFullScreenAd(0, 0, 0, 0, 0);
         // Every slot starts hidden; each screen then shows only the ones it wants.
-        am.HideAll();
+        adManager.HideAll();
 
         // 音楽のボリュームを調整する
         Sound.SetBGMVolume(0.7f);

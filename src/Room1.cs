@@ -52,21 +52,16 @@ public class Room1 : MonoBehaviour
         ClickEvent.SetOnClickEvent(GO["room1_door_open"], delegate () { OnClick_MoveStage2(); }, UIButtonMessage.Trigger.OnClick);
         for (int i = 1; i <= 4; i++)
         {
-            // Copies the loop variable so each click delegate keeps its own index rather than the
-            // value after the loop ends.
-            int i_copy = i;
             // All four lever states open the same close-up. Which lever sprite is visible is
             // decided by ChangeImagesByFlag.
-            ClickEvent.SetOnClickEvent(GO["room1_lever" + i_copy], delegate () { GameScript.SetDetailModeArrow(); GameScript.StartEventMode("text"); detailLayout1.SetActive(true); }, UIButtonMessage.Trigger.OnClick);
+            ClickEvent.SetOnClickEvent(GO["room1_lever" + i], delegate () { GameScript.SetDetailModeArrow(); GameScript.StartEventMode("text"); detailLayout1.SetActive(true); }, UIButtonMessage.Trigger.OnClick);
         }
         ClickEvent.SetOnClickEvent(GO_detail1["room1detail1_ball_yellow"], delegate () { OnClickDetail_BallYellow1Get(); }, UIButtonMessage.Trigger.OnClick);
         ClickEvent.SetOnClickEvent(GO_detail1["room1detail1_lever_up"], delegate () { OnClickDetail_BallHoleUse(); }, UIButtonMessage.Trigger.OnClick);
         ClickEvent.SetOnClickEvent(GO_detail1["room1detail1_ball_red_up"], delegate () { OnClickDetail_LeverDown(); }, UIButtonMessage.Trigger.OnClick);
         for (int i = 1; i <= 3; i++)
         {
-            // Copies the loop variable so each delegate captures its own panel index.
-            int i_copy = i;
-            ClickEvent.SetOnClickEvent(GO["room1_panel_quest" + i_copy], delegate () { GameScript.SetDetailModeArrow(); GameScript.StartEventMode("text"); detailLayout2.SetActive(true); }, UIButtonMessage.Trigger.OnClick);
+            ClickEvent.SetOnClickEvent(GO["room1_panel_quest" + i], delegate () { GameScript.SetDetailModeArrow(); GameScript.StartEventMode("text"); detailLayout2.SetActive(true); }, UIButtonMessage.Trigger.OnClick);
         }
         ClickEvent.SetOnClickEvent(GO_detail2["room1detail2_button4_slime"], delegate () { OnClickDetail_FeatherUse(); }, UIButtonMessage.Trigger.OnClick);
         ClickEvent.SetOnClickEvent(GO_detail2["room1detail2_button4_hole"], delegate () { OnClickDetail_CrystalBallUse(); }, UIButtonMessage.Trigger.OnClick);
@@ -91,9 +86,7 @@ public class Room1 : MonoBehaviour
         }
         for (int i = 1; i <= 2; i++)
         {
-            // Copies the loop variable so each delegate captures its own index.
-            int i_copy = i;
-            ClickEvent.SetOnClickEvent(GO["room1_panel_quest_hole" + i_copy], delegate () {
+            ClickEvent.SetOnClickEvent(GO["room1_panel_quest_hole" + i], delegate () {
                 GameScript.SetDetailModeArrow();
                 GameScript.StartEventMode("text");
                 detailLayout3.SetActive(true);

@@ -148,8 +148,8 @@ public class Room3 : MonoBehaviour
 		for (int i = 1; i <= 4; ++i)
 		{
 			// Each handler needs its own copy of the loop counter. A lambda that captured i
-			// directly would see its final value, 5, and index a missing "panel5" key.
-			int i_copy = +i;
+			// directly would see its final value, 5, and index past the end of panel.
+			int i_copy = i;
 			ClickEvent.SetOnClickEvent(GO_detail4["panel" + i_copy], ()=>
 			{
 				R3_PanelClickPanel(i_copy);

@@ -67,11 +67,8 @@ public class Room4 : MonoBehaviour
 		ClickEvent.SetOnClickEvent (GO["room4_wall_memo"], () => {
 			OnClick_WallMemoGet ();
 		});
-		// aCopy is taken so each closure keeps its own index rather than sharing the loop
-		// variable, which would hold 4 by the time any click runs.
 		for (int a = 1; a <= 3; a++) {
-			int aCopy = a;
-			ClickEvent.SetOnClickEvent (GO ["room4_mirror" + aCopy], () => {
+			ClickEvent.SetOnClickEvent (GO ["room4_mirror" + a], () => {
 				// The mirror detail opens only after a fifth-item ball is placed in either hole;
 				// before that only the out-of-reach line plays.
 				if(Globals.flags["item5Use_Right"] || Globals.flags["item5Use_Left"]){
@@ -94,16 +91,14 @@ public class Room4 : MonoBehaviour
 
 		//==== Room2
 		for (int a = 1; a <= 4; a++) {
-			int aCopy = a;
-			ClickEvent.SetOnClickEvent (GO ["room4_stand_top" + aCopy], () => {
+			ClickEvent.SetOnClickEvent (GO ["room4_stand_top" + a], () => {
 				GameScript.SetDetailModeArrow ();
 				GameScript.StartEventMode ("text");
 				detailLayout3.SetActive (true);
 			});
 		}
 		for (int a = 1; a <= 2; a++) {
-			int aCopy = a;
-			ClickEvent.SetOnClickEvent (GO ["room4_stairs_top" + aCopy], () => {
+			ClickEvent.SetOnClickEvent (GO ["room4_stairs_top" + a], () => {
 				GameScript.SetDetailModeArrow ();
 				GameScript.StartEventMode ("text");
 				detailLayout3.SetActive (true);
@@ -124,6 +119,8 @@ public class Room4 : MonoBehaviour
 			GameScript.StartEventMode ("text これは…@ sakura_komari");
 			detailLayout4.SetActive (true);
 		});
+		// aCopy is taken so each closure keeps its own index rather than sharing the loop
+		// variable, which would hold 5 by the time any click runs.
 		for (int a = 1; a <= 4; a++) {
 			int aCopy = a;
 			ClickEvent.SetOnClickEvent (GO_detail4 ["panel" + aCopy], () => {
@@ -132,8 +129,7 @@ public class Room4 : MonoBehaviour
 		}
 
 		for (int a = 1; a <= 2; a++) {
-			int aCopy = a;
-			ClickEvent.SetOnClickEvent (GO["room4_stairs_hole" + aCopy], () => {
+			ClickEvent.SetOnClickEvent (GO["room4_stairs_hole" + a], () => {
 				//クエストクリア後の表示
 				GameScript.SetDetailModeArrow ();
 				GameScript.StartEventMode ("text");

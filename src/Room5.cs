@@ -76,8 +76,8 @@ public class Room5 : MonoBehaviour
 			// The lambda needs its own copy of the loop value. Capturing i would leave every
 			// handler reading the value after the loop ends (6), which is past the last valid
 			// panel index.
-			int j_copy = i;
-			ClickEvent.SetOnClickEvent(GO_detail3["button"+j_copy], ()=>{R5_PanelClickPanel(j_copy);}, UIButtonMessage.Trigger.OnClick);
+			int i_copy = i;
+			ClickEvent.SetOnClickEvent(GO_detail3["button"+i_copy], ()=>{R5_PanelClickPanel(i_copy);}, UIButtonMessage.Trigger.OnClick);
 		}
 		for(int i=2; i<=3; i++){
 			// No copy of i is needed here, because the handler body never reads i. The object
@@ -106,7 +106,7 @@ public class Room5 : MonoBehaviour
 		}
 		ClickEvent.SetOnClickEvent(GO_detail5["room5detail5_box_panel_hole"], ()=>{OnClickDetail_BlockUse();}, UIButtonMessage.Trigger.OnClick);
 		for(int i=1; i<=4; i++){
-			// This copy works the same way as j_copy. Without it every handler would see 5 and
+			// This copy works the same way as the button loop's. Without it every handler would see 5 and
 			// index past the end of boxPanel.
 			int i_copy = i;
 			ClickEvent.SetOnClickEvent(GO_detail5["panel"+i_copy], ()=>{R5_BoxPanelClickPanel(i_copy);}, UIButtonMessage.Trigger.OnClick);

@@ -496,7 +496,6 @@ public class Room6 : MonoBehaviour
         else
         {
             R6_WallQuestResetMove();
-            return;
         }
     }
     
