@@ -68,7 +68,6 @@ public class GameScript : SceneryBase, ISceneryBase
 		// シーン内の全オブジェクトをGOに格納
 		GO = GameObjectUtils.FindAllChildrenGameObject(this.selfLayout);
 
-		// Hint setup must come after GO is filled, in case these classes look objects up in it.
 		Hint.Initialize();
 		HintMore.Initialize();
 		HintList.Initialize();
@@ -225,8 +224,7 @@ public class GameScript : SceneryBase, ISceneryBase
 	/// <param name="itemNumber">アイテムの番号</param>
 	public static void GetItem(int itemNumber)
 	{
-		// Slots are 1 to 5, so itemBag needs at least 6 entries; index 0 is unused. If every slot
-		// is full the new item is dropped.
+		// Slots are 1 to 5; index 0 is unused. If every slot is full the new item is dropped.
 		for (int i = 1; i <= 5; i++)
 		{
 			if (Globals.itemBag[i] == 0)

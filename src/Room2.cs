@@ -44,8 +44,8 @@ public class Room2 : MonoBehaviour{
 
 		//部屋内のクリックイベント
 		ClickEvent.SetOnClickEvent(GO["room2_hint_coin"], delegate {
-			// The first delegate awards the coin; the second opens TitlePop, so it presumably runs
-			// when the coin cannot be awarded directly.
+			// The first delegate awards the coin; the second opens TitlePop when the server refuses
+			// the add.
 			HintPop.UPCoin(HintPop.coinGet, delegate {
 				HintCoin2Get();
 			}, delegate {

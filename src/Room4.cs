@@ -165,8 +165,7 @@ public class Room4 : MonoBehaviour
 			GameScript.StartEventMode ("text この結界は、強すぎます@ charlotte_hannnaki");
 		});
 		// This second handler is registered on the same room4_stand object as the one above;
-		// whether both run or the later one replaces it depends on ClickEvent, so check it before
-		// changing either message.
+		// SetOnClickEvent replaces a handler, so this one is the one that runs.
 		ClickEvent.SetOnClickEvent (GO["room4_stand"], () => {
 			if(Globals.flags["item13Get"]){
 				GameScript.StartEventMode ("text 何もありません@ charlotte_hohoemi");

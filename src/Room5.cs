@@ -433,7 +433,7 @@ public class Room5 : MonoBehaviour
 	public static void OnClickDetail_LadleUse_Goddess()
 	{
 		// Both branches consume the selected item and set its use flag before the inventory check.
-		// If the inventory is full, the item is gone and the reward is not given.
+		// LostItem frees a slot and clears itemAll, so the reward always fits.
 		if(Globals.selectedItem == SelectingItem.Item.ladle){
 			GameScript.LostItem(SelectingItem.Item.ladle);
 			Globals.flags["item23Use_Goddess"] = true;

@@ -70,9 +70,8 @@ public class Room8 : MonoBehaviour {
 			OnClickDetail_LeverUse();
 		}, UIButtonMessage.Trigger.OnClick);
 		for(int i = 1; i <= 4;i++) {
-			// Each handler needs its own copy of the button number. On the Mono compiler, a
-			// closure over the loop variable itself can see the value left after the loop (5)
-			// instead of 1 to 4.
+			// Each handler needs its own copy of the button number. A closure over the loop
+			// variable itself would see the value left after the loop (5) instead of 1 to 4.
 			int i_copy=i;
 			ClickEvent.SetOnClickEvent (GO_detail2["button" + i_copy], delegate() {
 				// Buttons only count once the lever (item 28) is placed. After the puzzle is
