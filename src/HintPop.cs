@@ -27,9 +27,6 @@ public class HintPop
 	public static int coinCount
 	{
 		get {return coinCount_private;}
-		// The setter discards its value, so assigning coinCount leaves the balance unchanged.
-		set {
-		}
 	}
 	
 	public static int coinGet = 1;
